@@ -1,0 +1,12 @@
+/// <summary>
+/// Carries a selected index. EventTogTribute inherits this field.
+/// </summary>
+public class EventTog
+{
+    public int Index;
+}
+
+public class EventTogTribute : EventTog
+{
+    
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Carries a selected index.
+/// </summary>
+public class EventTogVal
+{
+    public int Index;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Marker event with no payload.
+/// </summary>
+public class EventUiListRefesh
+{
+    
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Class with no members.
+/// </summary>
+public class IOSAdsUtils 
+{
+   
+}

@@ -1,0 +1,6 @@
+namespace QFramework.Example
+{
+    public class UiGameMainData : UIPanelData
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+using QFramework;
+
+namespace QFramework.Example
+{
+	public class UiLoginData : UIPanelData
+	{
+	}
+}

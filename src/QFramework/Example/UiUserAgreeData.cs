@@ -1,0 +1,18 @@
+using CL;
+using EventModule;
+using Loxodon.Framework.Binding;
+using Loxodon.Framework.Binding.Builder;
+using QFramework;
+using QFramework.Example;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace QFramework.Example
+{
+	/// <summary>
+	/// An empty type used as the agreement screen's data.
+	/// </summary>
+	public class UiUserAgreeData : UIPanelData
+	{
+	}
+}

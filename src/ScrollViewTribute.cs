@@ -1,0 +1,31 @@
+using QFramework;
+using QFramework.Example;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class ScrollViewTribute : UnityEngine.UI.ScrollRect
+{
+    public override void OnEndDrag(PointerEventData eventData)
+    {
+        if (this.verticalNormalizedPosition < 0.001f)
+        {
+            // Paging state comes from VmInviteCount, while the request type comes from VmTribute.
+            VmInviteCount vm = VmCenter.GetVm<VmInviteCount>();
+            if (vm.page>=vm.MaxPage)
+            {
+                base.OnEndDrag(eventData);
+                return;
+            }
+            vm.page++;
+            AddPage();
+        }
+        else
+        {
+            base.OnEndDrag(eventData);
+        }
+    }
+    void AddPage()
+    {
+        UiCenter.ShowTributeFriend(VmCenter.GetVm<VmTribute>().type,2);
+    }
+}
