@@ -274,7 +274,7 @@ public class DataCoinProduct
         // finish_coin and the shown percentage above 100.
         if (pass_coin > finish_coin)
         {
-            receive_coin += (pass_coin - finish_coin);
+            receive_coin += finish_coin;
             pass_coin -= finish_coin;
         }
         // finish_coin must be non-zero, otherwise the percentage is infinity or NaN.

@@ -650,11 +650,11 @@ public class ModelUser : MonoSingleton<ModelUser>
         // Success is judged by code 1 here, not by the success flag used elsewhere.
         if (userAduit.code == 1)
         {
-            vmTip.UpdateTip("提现成功", "请到微信零钱查看", "", true);
+            vmTip.UpdateTip("提现成功", "请到微信零钱查看", "", true, false);
         }
         else
         {
-            vmTip.UpdateTip("提示", "请到微信零钱查看", userAduit.msg, false);
+            vmTip.UpdateTip("提示", "请到微信零钱查看", userAduit.msg, false, false);
         }
     }
 
@@ -669,7 +669,7 @@ public class ModelUser : MonoSingleton<ModelUser>
         btn.SetEnable(true);
         if (userAduit.success)
         {
-            vmTip.UpdateTip("申请成功", "等待审核", "", true);
+            vmTip.UpdateTip("申请成功", "等待审核", "", true, false);
         }
         else
         {

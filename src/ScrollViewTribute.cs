@@ -9,8 +9,7 @@ public class ScrollViewTribute : UnityEngine.UI.ScrollRect
     {
         if (this.verticalNormalizedPosition < 0.001f)
         {
-            // Paging state comes from VmInviteCount, while the request type comes from VmTribute.
-            VmInviteCount vm = VmCenter.GetVm<VmInviteCount>();
+            VmTribute vm = VmCenter.GetVm<VmTribute>();
             if (vm.page>=vm.MaxPage)
             {
                 base.OnEndDrag(eventData);

@@ -243,7 +243,7 @@ public class UiCenter : Singleton<UiCenter>
             DataMng.Instance.Coin = reqData.data.current_coin;
             DataMng.Instance.Grass = reqData.data.forage;
             DataMng.Instance.Milk = reqData.data.milk;
-            UiCenter.Instance.ShowDlgTxt(string.Format("获得{0}L牛奶", reqData.data.milk), "确定");
+            UiCenter.Instance.ShowDlgTxt(string.Format("获得{0}L牛奶", reqData.data.add_milk), "确定");
         }
     }
 
@@ -277,8 +277,7 @@ public class UiCenter : Singleton<UiCenter>
                 break;
         }
 
-        // Always reloads from page 1, but results are appended to the cached DataMng list, so
-        // reopening adds page 1 again after entries already there.
+        // Always reloads from page 1, which replaces the cached DataMng list.
         vm.page = 1;
         string reqParams = string.Format("page={0}&pagesize={1}&pnum={2}", vm.page, vm.size, 0);
 
@@ -286,6 +285,7 @@ public class UiCenter : Singleton<UiCenter>
         if (rData.success)
         {
             vm.MaxPage = rData.data.allpage;
+            list.Clear();
             list.AddRange(rData.data.list);
         }
 
@@ -760,7 +760,7 @@ public class VmBtn : ViewModelBase, IBtn
         DelOnBtn();
     }
 
-    public void SetEnable(bool b)
+    public void SetEnable(bool b = true)
     {
         Interactable.Value = b;
     }

@@ -1,3 +1,5 @@
+using Loxodon.Framework.Binding;
+using QFramework;
 using UnityEngine;
 using UnityEngine.UI;
 

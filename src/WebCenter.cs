@@ -1,4 +1,3 @@
-using CL;
 using Newtonsoft.Json;
 using QFramework;
 using QFramework.Example;
@@ -34,7 +33,7 @@ public class WebCenter : Singleton<WebCenter>
         {
             // Save and set the token before sending EventProcedure, so the main procedure starts
             // with a user and token already in place.
-            DataBase.Save(info.data.userinfo);
+            CL.DataBase.Save(info.data.userinfo);
             WebUtil.user_token = info.data.userinfo.user_token;
             TypeEventSystem.Send(new EventProcedure { Procedure = typeof(PdMain) });
         }
@@ -53,7 +52,7 @@ public class WebCenter : Singleton<WebCenter>
 
         if (1 == info.code)
         {
-            DataBase.Save(info.data.userinfo);
+            CL.DataBase.Save(info.data.userinfo);
             WebUtil.user_token = info.data.userinfo.user_token;
             TypeEventSystem.Send(new EventProcedure { Procedure = typeof(PdMain) });
         }
@@ -71,7 +70,7 @@ public class WebCenter : Singleton<WebCenter>
         {
             // Close the SMS login page before switching to the main procedure.
             Navigation.Pop();
-            DataBase.Save(info.data.userinfo);
+            CL.DataBase.Save(info.data.userinfo);
             WebUtil.user_token = info.data.userinfo.user_token;
             TypeEventSystem.Send(new EventProcedure { Procedure = typeof(PdMain) });
         }
@@ -87,7 +86,7 @@ public class WebCenter : Singleton<WebCenter>
         if (1 == info.code)
         {
             Navigation.Pop();
-            DataBase.Save(info.data.userinfo);
+            CL.DataBase.Save(info.data.userinfo);
             WebUtil.user_token = info.data.userinfo.user_token;
             TypeEventSystem.Send(new EventProcedure { Procedure = typeof(PdMain) });
         }

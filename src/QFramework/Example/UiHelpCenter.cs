@@ -1,5 +1,4 @@
 using CL;
-using UI.PlanA;
 using UnityEngine;
 using UnityEngine.UI;
 using Loxodon.Framework.Binding;

@@ -34,7 +34,7 @@ namespace QFramework.Example
 		protected override void OnInit(IUIData uiData = null)
 		{
 			mData = uiData as UiInvitePopData ?? new UiInvitePopData();
-			bsInvite = CreateBindingSet(global::VmCenter.GetVm<global::VmInvitePop>());
+			bsInvite = this.CreateBindingSet(global::VmCenter.GetVm<global::VmInvitePop>());
 			bsInvite.Bind(Img).For(v => v.SpriteName).To(vm => vm.SpriteName.Value);
 			bsInvite.Bind(BtnClose).For(v => v.onClick).To(vm => vm.BtnClose.OnBtn);
 			bsInvite.Bind(BtnInvite).For(v => v.onClick).To(vm => vm.BtnInvite.OnBtn);

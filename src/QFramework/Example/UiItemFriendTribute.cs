@@ -1,19 +1,16 @@
 namespace QFramework.Example
 {
 	using System;
-	using Script.Model;
 	using Newtonsoft.Json;
 	using Sirenix.OdinInspector;
 	using UnityEngine;
 	using UnityEngine.UI;
-	using EventModule;
 	using QFramework;
 	using UnityEngine.Events;
 	using Random = UnityEngine.Random;
 	using Loxodon.Framework.Binding;
 	using Loxodon.Framework.Binding.Builder;
 
-	using VM;
 	using CL;
 	public class UiItemFriendTribute : UIElement
 	{

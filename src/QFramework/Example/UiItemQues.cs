@@ -1,4 +1,3 @@
-using UI.PlanA;
 using UnityEngine;
 using UnityEngine.UI;
 using Loxodon.Framework.Binding;

@@ -1,5 +1,6 @@
 using CL;
 using Loxodon.Framework.Binding;
+using Loxodon.Framework.Binding.Builder;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using CL;
-using UI.PlanA;
 using UnityEngine;
 using UnityEngine.UI;
 using Loxodon.Framework.Binding;
@@ -82,7 +81,7 @@ namespace QFramework.Example
                     // The check keeps repeated positive values from stacking several repeating
                     // invokes.
                     if(!IsInvoking("UpdateTiemr"))
-                        InvokeRepeating("UpdateTiemr", 0, 0.001f);
+                        InvokeRepeating("UpdateTiemr", 0, 1f);
                 }
                 else 
                 {

@@ -1,3 +1,4 @@
+using Loxodon.Framework.Binding;
 using QFramework;
 using UnityEngine;
 using UnityEngine.UI;

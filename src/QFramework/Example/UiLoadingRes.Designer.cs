@@ -26,7 +26,7 @@ namespace QFramework.Example
 		protected override void OnInit(IUIData uiData = null)
 		{
 			mData = uiData as UiLoadingResData ?? new UiLoadingResData();
-			bindingSet = CreateBindingSet(global::VmCenter.GetVm<global::VmLoadingRes>());
+			bindingSet = this.CreateBindingSet(global::VmCenter.GetVm<global::VmLoadingRes>());
 			bindingSet.Bind(BarVal).For(v => v.fillAmount).To(vm => vm.mBarPrecent.Value);
 			bindingSet.Build();
 		}

@@ -28,7 +28,7 @@ namespace QFramework.Example
 		protected override void OnInit(IUIData uiData = null)
 		{
 			mData = uiData as UiLogData ?? new UiLogData();
-			bindingSet = CreateBindingSet(global::VmCenter.GetVm<global::VmLog>());
+			bindingSet = this.CreateBindingSet(global::VmCenter.GetVm<global::VmLog>());
 			bindingSet.Bind(BtnClear).For(v => v.onClick).To(vm => vm.OnBtnClear);
 			bindingSet.Bind(TxtLog).For(v => v.text).To(vm => vm.TxtLog.Value);
 			bindingSet.Build();

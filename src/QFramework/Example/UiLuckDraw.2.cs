@@ -5,7 +5,6 @@ using Loxodon.Framework.Binding.Builder;
 using QFramework.Example;
 using UnityEngine;
 using UnityEngine.UI;
-using VSFramework;
 
 namespace QFramework.Example
 {

@@ -1,3 +1,4 @@
+using Loxodon.Framework.Binding;
 using GameFramework;
 using GameFramework.Event;
 using UnityEngine;

@@ -2,7 +2,6 @@
 
 using UnityEngine;
 using CL;
-using VSFramework;
 using Loxodon.Framework.Binding.Builder;
 using Loxodon.Framework.Binding;
 using Loxodon.Framework.Binding;

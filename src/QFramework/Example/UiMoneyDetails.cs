@@ -1,3 +1,4 @@
+using Loxodon.Framework.Binding;
 using System.Collections.Generic;
 using GameFramework;
 using GameFramework.Event;

@@ -8,10 +8,6 @@ using UnityEngine.UI;
 
 namespace QFramework.Example
 {
-    public class UiProfitData : UIPanelData
-    {
-        
-    }
     public class UiProfit : UIPanel
     {
         public RectTransform layout;

@@ -1,12 +1,9 @@
 using System;
 using CL;
 using DG.Tweening;
-using EventModule;
-using SydaTia.Game;
 using Loxodon.Framework.Binding;
 using Loxodon.Framework.Binding.Builder;
 using Newtonsoft.Json;
-using OrderProtocol;
 using QFramework;
 using QFramework.Example;
 using Sirenix.OdinInspector;

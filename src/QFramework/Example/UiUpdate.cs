@@ -1,5 +1,4 @@
 using CL;
-using SydaTia.Game;
 using Sirenix.OdinInspector;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using CL;
-using EventModule;
 using Loxodon.Framework.Binding;
 using Loxodon.Framework.Binding.Builder;
 using QFramework;

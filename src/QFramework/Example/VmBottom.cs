@@ -120,7 +120,7 @@ namespace QFramework.Example
             diff = data.end_time - data.TimeSync;
             var percent = data.power_consume_speed;
             // Time left divided by consume speed, rounded up; e.g. 250 left at speed 100 shows 3%.
-            var speed = Math.Ceiling(diff / percent);
+            var speed = Math.Ceiling((double)diff / percent);
             TxtBtnFeed.Value = $"体力{(int)speed}%";
         }
     }

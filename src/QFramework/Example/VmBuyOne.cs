@@ -46,6 +46,7 @@ namespace QFramework.Example
                     //钱不够
                     Num--;
                     UiCenter.Instance.ShowToast("牛币不足");
+                    BtnAdd.SetEnable(true);
                     return;
                 }
                 UpdateVm(MyItem);

@@ -18,13 +18,9 @@ namespace QFramework.Example
 
 		public VmString TxtTips = new VmString();
 
-		/// <summary>
-		/// TogOne has index 0 while TogTwo and TogThree both use 1, so the second and third tabs
-		/// send the same index.
-		/// </summary>
 		public VmTog TogOne = new VmTog(0);
 		public VmTog TogTwo = new VmTog(1);
-		public VmTog TogThree = new VmTog(1);
+		public VmTog TogThree = new VmTog(2);
 		public VmBool GoNoData = new VmBool(true);
 
 		public int type = 0;
