@@ -1,3 +1,4 @@
+using Loxodon.Framework.Binding;
 using UnityEngine;
 using UnityEngine.UI;
 using QFramework;

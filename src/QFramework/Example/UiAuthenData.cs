@@ -1,0 +1,8 @@
+using QFramework;
+
+namespace QFramework.Example
+{
+	public class UiAuthenData : UIPanelData
+	{
+	}
+}
