@@ -66,7 +66,7 @@ namespace QFramework
             if (sLevels.TryGetValue(level, out t) && t.gameObject.activeSelf && !IsGone(t)) return t;
             sLevels.Clear();
             var root = GameObject.Find("UIRoot") ?? new GameObject("UIRoot", typeof(RectTransform));
-            foreach (UILevel l in Enum.GetValues(typeof(UILevel)))
+            foreach (var l in new[] { UILevel.Bg, UILevel.Common, UILevel.PopUI })
             {
                 var lt = root.transform.Find(l.ToString());
                 if (lt == null) { lt = new GameObject(l.ToString(), typeof(RectTransform)).transform; lt.SetParent(root.transform, false); }
@@ -116,7 +116,8 @@ namespace QFramework
             return Open(t, canvasLevel, uiData);
         }
 
-        public static void ShowPanel(string panelName) { var p = Live(panelName); if (p != null) p.Show(); }
+        /// <summary>Shows the panel; one not loaded yet is opened (its prefab stands in the scene).</summary>
+        public static void ShowPanel(string panelName) { var p = Live(panelName); if (p != null) p.Show(); else OpenPanel(panelName); }
         public static void HidePanel(string panelName) { var p = Live(panelName); if (p != null) p.Hide(); }
         public static void HidePanel<T>() where T : UIPanel { HidePanel(typeof(T).Name); }
         public static void ClosePanel(string panelName)
