@@ -113,6 +113,7 @@ namespace GameServer
                 int p = port != 0 ? port : FreePort();
                 var listener = new HttpListener();
                 listener.Prefixes.Add("http://127.0.0.1:" + p + "/");
+                listener.Prefixes.Add("http://localhost:" + p + "/");
                 try
                 {
                     listener.Start();
