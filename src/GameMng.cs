@@ -32,35 +32,23 @@ public class GameMng : MonoSingleton<GameMng>
     }
 
     /// <summary>
-    /// Shows the splash ad and waits until it ends (closed or failed); a splash that never reports
-    /// back is given up after 8 seconds.
+    /// Shows the splash ad and waits until it ends (closed or failed).
     /// </summary>
     private Task ShowSplash()
     {
         var end = new TaskCompletionSource<bool>();
         var splash = new Gdt_Ads_OnOpen { DelOnEnd = () => end.TrySetResult(true) };
         splash.ShowSplashAd();
-        return Task.WhenAny(end.Task, Task.Delay(8000));
+        return end.Task;
     }
 
     /// <summary>
-    /// Loads the init params into DataMng; a failed request is retried every 3 seconds, because the
-    /// login screen and the farm read them.
+    /// Loads the init params into DataMng; the login screen and the farm read them.
     /// </summary>
     public async Task LoadInitParams()
     {
-        while (true)
-        {
-            var info = await WebUtil.Instance.RequestPost<InfoInitParams>("index/init_params", "");
-            if (info.success && info.data != null)
-            {
-                DataMng.Instance.mInfoInitParams = info;
-                return;
-            }
-            Debug.Log("init_params failed: " + info.msg);
-            UiCenter.Instance.ShowToast(info.msg);
-            await Task.Delay(3000);
-        }
+        var info = await WebUtil.Instance.RequestPost<InfoInitParams>("index/init_params", "");
+        DataMng.Instance.mInfoInitParams = info;
     }
 
     private void ChangeProcedure(Type type)
