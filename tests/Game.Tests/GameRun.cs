@@ -52,10 +52,17 @@ namespace Game.Tests
             UnityPlayer.Settle();
         }
 
-        public void Click(string path) { Assert.Equal("", UnityPlayer.Click(path)); UnityPlayer.Settle(); }
-        public void Type(string path, string text) { Assert.Equal("", UnityPlayer.Type(path, text)); UnityPlayer.Settle(); }
-        public void Toggle(string path) { Assert.Equal("", UnityPlayer.Toggle(path)); UnityPlayer.Settle(); }
-        public void Scroll(string path) { Assert.Equal("", UnityPlayer.Scroll(path)); UnityPlayer.Settle(); }
+        public void Click(string path) { Done(UnityPlayer.Click(path)); }
+        public void Type(string path, string text) { Done(UnityPlayer.Type(path, text)); }
+        public void Toggle(string path) { Done(UnityPlayer.Toggle(path)); }
+        public void Scroll(string path) { Done(UnityPlayer.Scroll(path)); }
+
+        /// <summary>A command the player refused fails the test with its message; else the game settles.</summary>
+        void Done(string refusal)
+        {
+            Assert.True(refusal == "", refusal + "\n" + string.Join("\n", UnityPlayer.Errors));
+            UnityPlayer.Settle();
+        }
         public string Read(string path) { return UnityPlayer.Read(path); }
         public string Screen() { return UnityPlayer.Screen(); }
 
