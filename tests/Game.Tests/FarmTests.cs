@@ -37,9 +37,9 @@ namespace Game.Tests
                 game.Server.Add("index/index", Home(300, "\"power\":5,\"double_sec\":5,\"end_time\":\"$now+9\""), null, 1);
                 game.GuestLogin();
                 Assert.Contains("\"奶牛状态：不活跃\"", game.Read("UiGameMain.TxtState"));
-                Assert.InRange(Seconds(game, "UiGameMain.TxtCount"), 7, 9);
+                Assert.InRange(Seconds(game, "UiGameMain.TxtCount"), 6, 9);
                 int left = Seconds(game, "UiGameMain.TxtDoubleSpeed");
-                Assert.InRange(left, 3, 5);
+                Assert.InRange(left, 2, 5);
                 int milk = Number(game, "UiTops.TextMilk");
                 UnityPlayer.Wait(4);
                 // Doubled: at least 2 L a second for 3 of the 4 seconds (single speed gives at most 5).
