@@ -43,6 +43,10 @@ public class WebUtil : Singleton<WebUtil>
     /// </summary>
     public async Task<T> RequestPost<T>(string path, string form) where T : InfoBase, new()
     {
+        // As under Unity, the reply never arrives within the caller's frame: a fast local reply
+        // could otherwise complete the awaits at once and run the caller's continuation inside the
+        // caller (inside VmMine's constructor, before VmCenter has stored it).
+        await Task.Yield();
         HttpStatusCode status;
         string text;
         try
