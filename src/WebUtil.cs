@@ -39,10 +39,12 @@ public class WebUtil : Singleton<WebUtil>
 
     /// <summary>
     /// Posts form (a ready "k=v&amp;k=v" string, sent as written) to path and parses the reply into
-    /// T. The await here keeps the caller's context, so the code after it runs on the main thread.
+    /// T. The await here keeps the caller's context, so the code after it runs on the main thread;
+    /// as with a web request under Unity, that is always on a later frame, never within the call.
     /// </summary>
     public async Task<T> RequestPost<T>(string path, string form) where T : InfoBase, new()
     {
+        await Task.Yield();
         HttpStatusCode status;
         string text;
         try
