@@ -29,7 +29,8 @@ namespace QFramework
         internal void Open(IUIData uiData) { OnOpen(uiData); }
         internal void Show() { gameObject.SetActive(true); OnShow(); }
         internal void Hide() { OnHide(); gameObject.SetActive(false); }
-        internal void Close() { OnClose(); ClearUIComponents(); Destroy(gameObject); }
+        /// <summary>As QFramework's Close, a shown panel is hidden first (OnHide), then closed.</summary>
+        internal void Close() { if (gameObject.activeSelf) Hide(); OnClose(); ClearUIComponents(); Destroy(gameObject); }
 
         /// <summary>Once, when the panel is created.</summary>
         protected virtual void OnInit(IUIData uiData = null) { }
