@@ -43,6 +43,9 @@ public class WebUtil : Singleton<WebUtil>
     /// </summary>
     public async Task<T> RequestPost<T>(string path, string form) where T : InfoBase, new()
     {
+        // The reply never comes back within the calling frame (a loopback reply may be ready at
+        // once), so the caller's code after its await always runs later, as under Unity.
+        await Task.Yield();
         HttpStatusCode status;
         string text;
         try
