@@ -1,0 +1,237 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The money jobs: profit page, logs, dividends, active friends, wallet and withdraw, money details.</summary>
+    public class MoneyTests
+    {
+        static string Text(GameRun game, string path)
+        {
+            var m = Regex.Match(game.Read(path), "^Text \\w+: \"(.*)\"");
+            return m.Success ? m.Groups[1].Value : game.Read(path);
+        }
+
+        static void Toast(GameRun game, string text)
+        {
+            game.Until(() => game.Shown("UiToast") && Text(game, "UiToast.TxtTips") == text);
+        }
+
+        [Fact]
+        public void ProfitPageShowsTheMoneyThePowerTheTasksAndTheCoinProgress()
+        {
+            using (var game = new GameRun())
+            {
+                game.GuestLogin();
+                game.Click("UiBottom.BtnProfit");
+                game.Until(() => Text(game, "UiProfit.TxtProfitToday") == "0.35元");
+                Assert.Equal("1.20元", Text(game, "UiProfit.TxtYesterday"));
+                Assert.Equal("12.80元", Text(game, "UiProfit.TxtSum"));
+                Assert.Equal("120", Text(game, "UiProfit.TxtSpeed"));
+                Assert.Equal("看视频加速", Text(game, "UiProfit.ListProfit[0].TxtName"));
+                Assert.Equal("每日签到", Text(game, "UiProfit.ListProfit[2].TxtName"));
+                Assert.StartsWith("not found", game.Read("UiProfit.ListProfit[3]"));
+                Assert.Single(game.Posts("profit/index"));
+                string progress = Text(game, "UiProfit.TxtProgress");
+                Assert.StartsWith("采集中：", progress);
+                UnityEngine.UnityPlayer.Wait(2);
+                Assert.NotEqual(progress, Text(game, "UiProfit.TxtProgress"));
+            }
+        }
+
+        [Fact]
+        public void LogsShowPageOneOnceAndTheNextPageOnScrollingToTheEnd()
+        {
+            using (var game = new GameRun())
+            {
+                game.GuestLogin();
+                game.Click("UiTops.BtnGrass");
+                game.Until(() => Text(game, "UiDetailsCoin.List[2].TxtCount") == "-80");
+                Assert.Equal("草料", Text(game, "UiDetailsCoin.TxtTitle"));
+                game.Click("UiNavigation.BtnBack");
+
+                game.Click("UiBottom.BtnProfit");
+                game.Click("UiProfit.BtnSpeed");
+                game.Until(() => Text(game, "UiDetailsCoin.TxtTitle") == "牛气值" && Text(game, "UiDetailsCoin.List[0].TxtCount") == "+2");
+                game.Click("UiNavigation.BtnBack");
+
+                game.Click("UiProfit.BtnCoin");
+                game.Until(() => Text(game, "UiDetailsCoin.TxtTitle") == "牛币" && Text(game, "UiDetailsCoin.List[0].TxtCount") == "+20");
+                Assert.Equal("-50", Text(game, "UiDetailsCoin.List[23].TxtCount"));
+                Assert.StartsWith("not found", game.Read("UiDetailsCoin.List[24]"));
+                game.Scroll("UiDetailsCoin.ScrollView");
+                game.Until(() => Text(game, "UiDetailsCoin.List[29].TxtCount") == "-10");
+                Assert.Equal("2", game.Posts("profit/get_coinlog").Last().Form["page"]);
+
+                // Reopening loads page 1 anew: 24 rows, not page 1 below the old ones.
+                game.Click("UiNavigation.BtnBack");
+                game.Click("UiProfit.BtnCoin");
+                game.Until(() => game.Posts("profit/get_coinlog").Length == 3);
+                game.Until(() => game.Read("UiDetailsCoin.List[24]").StartsWith("not found"));
+                Assert.Equal("+20", Text(game, "UiDetailsCoin.List[0].TxtCount"));
+                Assert.Equal("-50", Text(game, "UiDetailsCoin.List[23].TxtCount"));
+            }
+        }
+
+        [Fact]
+        public void DividendsShowTheCountdownBeforeTheStartThenTheRunningAndTheSettledState()
+        {
+            using (var game = new GameRun())
+            {
+                game.GuestLogin();
+                game.Click("UiBottom.BtnBonus");
+                game.Until(() => Text(game, "UiBonus.LabMine") == "我的分红额（待结算）");
+                Assert.Matches("^0[12]:[0-5]\\d:[0-5]\\d$", Text(game, "UiBonus.TxtBonusMine"));
+                Assert.Equal("2%", Text(game, "UiBonus.TxtRate"));
+                Assert.Equal("距下个等级还需要活跃用户3人", Text(game, "UiBonus.TxtLeft"));
+                Assert.False(game.Shown("UiBonus.Middle"));
+                string left = Text(game, "UiBonus.TxtBonusMine");
+                UnityEngine.UnityPlayer.Wait(1.5);
+                Assert.NotEqual(left, Text(game, "UiBonus.TxtBonusMine"));
+
+                game.Server.Add("useraddons/bonus", "{\"code\":1,\"msg\":\"ok\",\"data\":{\"my_bonus\":{\"bonus_level\":1,\"bonus_percent\":1.5,\"bonus_level_next\":2,\"bonus_percent_next\":2.0,\"need_invite\":3,\"progress_bar\":0.4,\"total\":2},"
+                    + "\"today_award\":100.0,\"do_bonus\":{\"bonus_percent\":2,\"bonus_start_time\":\"$now-600\",\"bonus_end_time\":\"$now+3000\"},\"is_begin\":1,\"get_award\":0.0}}", null, 1);
+                game.Click("UiBottom.BtnProfit");
+                game.Click("UiBottom.BtnBonus");
+                game.Until(() => game.Shown("UiBonus.Middle"));
+                Assert.Matches("^分红正在进行中，预计\\d\\d:\\d\\d点之前完成$", Text(game, "UiBonus.TxtTipsEnd"));
+                Assert.Matches("^此次分红比例为:2%\\(已在\\d\\d:\\d\\d锁定）$", Text(game, "UiBonus.TxtTipsRate"));
+                Assert.False(game.Shown("UiBonus.LeftAndRight"));
+
+                game.Server.Add("useraddons/bonus", "{\"code\":1,\"msg\":\"ok\",\"data\":{\"my_bonus\":{\"bonus_level\":1,\"bonus_percent\":1.5,\"bonus_level_next\":2,\"bonus_percent_next\":2.0,\"need_invite\":3,\"progress_bar\":0.4,\"total\":2},"
+                    + "\"today_award\":100.0,\"do_bonus\":{\"bonus_percent\":2,\"bonus_start_time\":\"$now-7200\",\"bonus_end_time\":\"$now-3600\"},\"is_begin\":2,\"get_award\":3.5}}", null, 1);
+                game.Click("UiBottom.BtnProfit");
+                game.Click("UiBottom.BtnBonus");
+                game.Until(() => Text(game, "UiBonus.TxtBonusMine") == "3.5元");
+                Assert.Equal("我的分红额（已结算）", Text(game, "UiBonus.LabMine"));
+                Assert.False(game.Shown("UiBonus.Middle"));
+                Assert.Equal(3, game.Posts("useraddons/bonus").Length);
+            }
+        }
+
+        [Fact]
+        public void ActiveFriendsShowTheCountsTheThreeTabsAndTheNextPage()
+        {
+            using (var game = new GameRun())
+            {
+                game.GuestLogin();
+                game.Click("UiBottom.BtnBonus");
+                game.Click("UiBonus.BtnMyFriend");
+                game.Until(() => Text(game, "UiInviteCount.UiList[0].TxtName") == "活跃好友01");
+                Assert.Equal("非常活跃（22人）", Text(game, "UiInviteCount.TxtNumGood"));
+                Assert.Equal("已失效（3人）", Text(game, "UiInviteCount.TxtNumBad"));
+                Assert.Equal("当前奶牛体力89%", Text(game, "UiInviteCount.UiList[0].TxtState"));
+
+                // The third tab asks for the bad list (type 2), the second for the almost list (type 1).
+                game.Toggle("UiInviteCount.Toggle03");
+                game.Until(() => Text(game, "UiInviteCount.UiList[0].TxtName") == "失效好友01");
+                Assert.Equal("2", game.Posts("useraddons/bonus_invite").Last().Form["type"]);
+                Assert.StartsWith("not found", game.Read("UiInviteCount.UiList[3]"));
+                game.Toggle("UiInviteCount.Toggle02");
+                game.Until(() => Text(game, "UiInviteCount.UiList[0].TxtName") == "一般好友01");
+                Assert.Equal("1", game.Posts("useraddons/bonus_invite").Last().Form["type"]);
+
+                game.Toggle("UiInviteCount.Toggle01");
+                game.Click("UiNavigation.BtnBack");
+                game.Click("UiBonus.BtnMyFriend");
+                game.Until(() => Text(game, "UiInviteCount.UiList[19].TxtName") == "活跃好友20");
+                game.Scroll("UiInviteCount.ScrollView");
+                game.Until(() => Text(game, "UiInviteCount.UiList[21].TxtName") == "活跃好友22");
+                var last = game.Posts("useraddons/bonus_invite").Last().Form;
+                Assert.Equal("0", last["type"]);
+                Assert.Equal("2", last["page"]);
+            }
+        }
+
+        const string MyMoney = "{\"code\":1,\"msg\":\"ok\",\"data\":{\"withdraw_count\":COUNT,\"oauth_qr\":\"wx_auth_qr\",\"user_money\":5.5,\"authentication\":AUTH,"
+            + "\"explain\":{\"title\":\"提现说明\",\"body\":\"\"},\"is_official_accept\":ACCEPT,\"withdraw_option\":[{\"money\":0.3,\"is_audit\":0,\"id\":1,\"withdraw_num\":1},"
+            + "{\"money\":1.0,\"is_audit\":0,\"id\":2,\"withdraw_num\":0},{\"money\":5.0,\"is_audit\":1,\"id\":3,\"withdraw_num\":0},{\"money\":10.0,\"is_audit\":1,\"id\":4,\"withdraw_num\":0}]}}";
+
+        static void OpenWallet(GameRun game, int count, int auth, int accept)
+        {
+            game.Server.Add("money/get_my_money", MyMoney.Replace("COUNT", count.ToString()).Replace("AUTH", auth.ToString()).Replace("ACCEPT", accept.ToString()), null, 1);
+            int before = game.Posts("money/get_my_money").Length;
+            game.Click("UiMine.BtnWallet");
+            game.Until(() => game.Posts("money/get_my_money").Length > before && Text(game, "UiWallet.TxtTips") == "提现说明");
+            UnityEngine.UnityPlayer.Settle();
+        }
+
+        [Fact]
+        public void WalletRefusesAWithdrawWithoutOptionBalanceCountFollowOrNameThenWithdrawsAndShowsTheResult()
+        {
+            using (var game = new GameRun())
+            {
+                game.GuestLogin();
+                game.Click("UiBottom.BtnMine");
+                OpenWallet(game, 0, 1, 1);
+                Assert.Contains("5.5", Text(game, "UiWallet.TxtMine"));
+                Assert.Contains("[x]", game.Read("UiWallet.ListMoney[0].Tog"));
+                game.Toggle("UiWallet.ListMoney[0].Tog");
+                game.Click("UiWallet.BtnWitdraw");
+                Toast(game, "请稍后再试");
+                game.Toggle("UiWallet.ListMoney[3].Tog");
+                game.Click("UiWallet.BtnWitdraw");
+                Toast(game, "当前余额不足");
+                game.Toggle("UiWallet.ListMoney[3].Tog");
+                game.Toggle("UiWallet.ListMoney[0].Tog");
+                game.Click("UiWallet.BtnWitdraw");
+                Toast(game, "今日提现已到达次数限制");
+                game.Click("UiNavigation.BtnBack");
+
+                // The official account is not followed: its QR code instead of the wallet.
+                OpenWallet(game, 3, 1, 0);
+                game.Click("UiWallet.BtnWitdraw");
+                game.Until(() => game.Shown("UiWxAuth"));
+                Assert.False(game.Shown("UiWallet"));
+                Assert.Contains("wx_auth_qr", game.Read("UiWxAuth.ImgQr"));
+                game.Click("UiWxAuth.BtnClose");
+
+                // No real name: UiAuthen takes it and withdraws the 0.3 option at once.
+                OpenWallet(game, 3, 0, 1);
+                game.Click("UiWallet.BtnWitdraw");
+                game.Until(() => game.Shown("UiAuthen"));
+                game.Type("UiAuthen.InputName", "张三");
+                game.Click("UiAuthen.BtnApply");
+                game.Until(() => Text(game, "UiTip.TxtTitle") == "提现成功");
+                var pay = game.Posts("pay/pay_user_wx_account").Single().Form;
+                Assert.Equal("1", pay["id"]);
+                Assert.Equal("张三", pay["real_name"]);
+                Assert.Equal("请到微信零钱查看", Text(game, "UiTip.TxtSuccessTip"));
+                Assert.False(game.Shown("UiTip.WaitTip"));
+
+                // Closing the result reloads the wallet; 5元 asks to confirm and goes to audit.
+                game.Click("UiTip.BtnConfirm");
+                game.Until(() => game.Shown("UiWallet") && !game.Shown("UiTip"));
+                game.Until(() => game.Read("UiWallet.ListMoney[2].Tog").Contains("[ ]"));
+                game.Toggle("UiWallet.ListMoney[2].Tog");
+                game.Click("UiWallet.BtnWitdraw");
+                Assert.Equal("确认提现5元", Text(game, "UiNotify.TxtTips"));
+                Assert.Empty(game.Posts("pay/pay_user_aduit"));
+                game.Click("UiNotify.BtnConfirm");
+                game.Until(() => Text(game, "UiTip.TxtTitle") == "申请成功");
+                Assert.Equal("3", game.Posts("pay/pay_user_aduit").Single().Form["id"]);
+                Assert.Equal("等待审核", Text(game, "UiTip.TxtSuccessTip"));
+                Assert.False(game.Shown("UiTip.WaitTip"));
+            }
+        }
+
+        [Fact]
+        public void MoneyDetailsListTheChangesOfTheBalance()
+        {
+            using (var game = new GameRun())
+            {
+                game.GuestLogin();
+                game.Click("UiBottom.BtnMine");
+                game.Click("UiMine.BtnWallet");
+                game.Click("UiWallet.BtnBonusDetails");
+                game.Until(() => Text(game, "UiMoneyDetails.List[0].TxtMsg") == "卖奶收入");
+                Assert.Equal("+0.50元", Text(game, "UiMoneyDetails.List[0].TxtCount"));
+                Assert.Equal("-0.30元", Text(game, "UiMoneyDetails.List[1].TxtCount"));
+                Assert.Equal("+4.10元", Text(game, "UiMoneyDetails.List[3].TxtCount"));
+                Assert.StartsWith("not found", game.Read("UiMoneyDetails.List[4]"));
+                Assert.Single(game.Posts("money/get_money_detail"));
+            }
+        }
+    }
+}
