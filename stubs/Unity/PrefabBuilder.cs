@@ -14,7 +14,7 @@ namespace UnityEngine
     public static class PrefabBuilder
     {
         const int MaxDepth = 16;
-        sealed class ViewLine { public string Path; public string[] Types; public int LineNo; }
+        sealed class ViewLine { public string Path; public string[] Types; public int LineNo; public string Member, Value; }
         static Dictionary<string, List<ViewLine>> sViews;
         static readonly Dictionary<string, Type> sTypes = new Dictionary<string, Type>();
         static readonly HashSet<string> sWarned = new HashSet<string>();
@@ -81,13 +81,24 @@ namespace UnityEngine
                         int eq = s.IndexOf('=');
                         if (eq < 0) { Debug.LogError("Views.txt:" + (i + 1) + ": missing '='"); continue; }
                         var left = s.Substring(0, eq).Trim().Trim('/');
+                        string member = null;
+                        if (left.EndsWith(":"))
+                        {
+                            // "Class/path.member := value": a serialized value of a component on that object.
+                            left = left.TrimEnd(':').Trim();
+                            int dot = left.LastIndexOf('.');
+                            member = left.Substring(dot + 1);
+                            left = left.Substring(0, dot);
+                        }
                         int slash = left.IndexOf('/');
                         var cls = slash < 0 ? left : left.Substring(0, slash);
                         var line = new ViewLine
                         {
                             Path = slash < 0 ? "" : left.Substring(slash + 1),
-                            Types = s.Substring(eq + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries),
-                            LineNo = i + 1
+                            Types = member != null ? new string[0] : s.Substring(eq + 1).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries),
+                            LineNo = i + 1,
+                            Member = member,
+                            Value = s.Substring(eq + 1).Trim()
                         };
                         for (int k = 0; k < line.Types.Length; k++) line.Types[k] = line.Types[k].Trim();
                         List<ViewLine> l;
@@ -124,6 +135,7 @@ namespace UnityEngine
             if (Views.TryGetValue(type.Name, out lines))
                 foreach (var line in lines)
                 {
+                    if (line.Member != null) continue;
                     var target = go;
                     if (line.Path.Length > 0)
                         foreach (var seg in line.Path.Split('/'))
@@ -162,7 +174,25 @@ namespace UnityEngine
                     : (object)child.GetComponent(ft) ?? (ft.IsAbstract ? null : BuildInto(child, ft, depth + 1));
                 f.SetValue(comp, value);
             }
+            if (lines != null)
+                foreach (var line in lines)
+                    if (line.Member != null) SetValue(go, line);
             return comp;
+        }
+
+        /// <summary>Sets a "path.member := value" line's member on the first component of that object having it.</summary>
+        static void SetValue(GameObject go, ViewLine line)
+        {
+            var t = line.Path.Length > 0 ? go.transform.Find(line.Path) : go.transform;
+            if (t != null)
+                foreach (var c in t.gameObject.m_Components)
+                {
+                    var p = c.GetType().GetProperty(line.Member);
+                    if (p != null && p.CanWrite) { p.SetValue(c, Convert.ChangeType(line.Value, p.PropertyType, System.Globalization.CultureInfo.InvariantCulture)); return; }
+                    var f = c.GetType().GetField(line.Member);
+                    if (f != null) { f.SetValue(c, Convert.ChangeType(line.Value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture)); return; }
+                }
+            Warn("Views.txt:" + line.LineNo + ": no member '" + line.Member + "' at " + line.Path);
         }
 
         static bool IsEngineType(Type t) { return t.Namespace != null && t.Namespace.StartsWith("UnityEngine", StringComparison.Ordinal); }
