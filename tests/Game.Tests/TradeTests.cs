@@ -181,7 +181,7 @@ namespace Game.Tests
                 game.GuestLogin();
                 game.Click("UiGameMain.BtnCollect");
                 game.Until(() => game.Read("UiTribute.ListFriend[0].Name").Contains("一级好友01"));
-                Assert.Contains("ListFriend (list: 9)", game.Screen());
+                Assert.True(game.Screen().Contains("ListFriend (list: 9)"), game.Screen());
                 Assert.Contains("正在进贡", game.Read("UiTribute.ListFriend[0].TributeState"));
                 game.Until(() => game.Read("UiTribute.TxtVol").Contains("/500L"));
                 string vol = game.Read("UiTribute.TxtVol");
