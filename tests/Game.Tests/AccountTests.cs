@@ -80,8 +80,7 @@ namespace Game.Tests
                 game.Type("UiLoginPhone.InputPhone", "13800000000");
                 game.Type("UiLoginPhone.InputPassword", "111111");
                 game.Click("UiLoginPhone.BtnConfirmLogin");
-                game.Until(() => game.Shown("UiToast"));
-                Assert.Contains("\"密码错误，请重试\"", game.Read("UiToast.TxtTips"));
+                Assert.Contains("\"密码错误，请重试\"", game.Toast());
                 Assert.Contains("[enabled]", game.Read("UiLoginPhone.BtnConfirmLogin"));
 
                 game.Type("UiLoginPhone.InputPassword", "123456");
@@ -103,8 +102,7 @@ namespace Game.Tests
                 game.Click("UiLogin.BtnLoginPhone");
                 game.Type("UiLoginPhone.InputPhone", "13800000000");
                 game.Click("UiLoginPhone.BtnVerifyCode");
-                game.Until(() => game.Shown("UiToast"));
-                Assert.Contains("\"验证码发送成功\"", game.Read("UiToast.TxtTips"));
+                Assert.Contains("\"验证码发送成功\"", game.Toast());
                 Assert.Contains("\"请输入验证码\"", game.Read("UiLoginPhone.Placeholder"));
                 var code = Assert.Single(game.Posts("getverifycode/get_code"));
                 Assert.Equal("13800000000", code.Form["mobile"]);

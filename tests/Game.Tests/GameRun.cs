@@ -64,6 +64,13 @@ namespace Game.Tests
             UnityPlayer.Settle();
         }
         public string Read(string path) { return UnityPlayer.Read(path); }
+
+        /// <summary>The toast's text once the toast is up.</summary>
+        public string Toast()
+        {
+            Until(() => Shown("UiToast"));
+            return Read("UiToast.TxtTips");
+        }
         public string Screen() { return UnityPlayer.Screen(); }
 
         public bool Shown(string panel)

@@ -12,13 +12,6 @@ namespace Game.Tests
     /// </summary>
     public class TradeTests
     {
-        /// <summary>The toast's text once the toast is up.</summary>
-        static string Toast(GameRun game)
-        {
-            game.Until(() => game.Shown("UiToast"));
-            return game.Read("UiToast.TxtTips");
-        }
-
         static long Milk(GameRun game)
         {
             var t = game.Read("UiTops.TextMilk");
@@ -75,7 +68,7 @@ namespace Game.Tests
 
                 // 1200 coins do not cover a third bottle.
                 game.Click("UiBuyOne.BtnAdd");
-                Assert.Contains("牛币不足", Toast(game));
+                Assert.Contains("牛币不足", game.Toast());
                 Assert.Contains("购买2个奶瓶", game.Read("UiBuyOne.TxtInfo"));
                 Assert.Contains("[enabled]", game.Read("UiBuyOne.BtnAdd"));
                 game.Click("UiBuyOne.BtnSub");
@@ -89,7 +82,7 @@ namespace Game.Tests
                 Assert.Equal("3", buy["bucket_id"]);
                 Assert.Equal("1", buy["num"]);
                 Assert.Contains("剩余：3", game.Read("UiSell.ListBucket[2].TxtNum"));
-                Assert.Contains("购买成功", Toast(game));
+                Assert.Contains("购买成功", game.Toast());
             }
         }
 
@@ -123,7 +116,7 @@ namespace Game.Tests
                 game.Click("UiGameMain.BtnRoll");
                 game.Until(() => game.Read("UiLuckDraw.TxtNum").Contains("转盘券X0"));
                 game.Click("UiLuckDraw.BtnRoll");
-                Assert.Contains("转盘券数量不足", Toast(game));
+                Assert.Contains("转盘券数量不足", game.Toast());
                 Assert.Single(game.Posts("lottery/get_result"));
             }
         }
@@ -149,7 +142,7 @@ namespace Game.Tests
                 Assert.Equal("1", add["source"]);
 
                 game.Click("UiLuckDraw.BtnAdd");
-                Assert.Contains("今日次数已用完", Toast(game));
+                Assert.Contains("今日次数已用完", game.Toast());
                 Assert.False(game.Shown("UiDlgAddNumLuckDraw"));
             }
         }
@@ -168,7 +161,7 @@ namespace Game.Tests
 
                 game.Click("UiDlgLuckBox.BtnOK");
                 Assert.False(game.Shown("UiDlgLuckBox"));
-                Assert.Contains("领取成功", Toast(game));
+                Assert.Contains("领取成功", game.Toast());
                 Assert.Single(game.Posts("gift/receive"));
             }
         }
@@ -210,7 +203,7 @@ namespace Game.Tests
                 // Collect: a failure toasts the reply's msg, then a success.
                 game.Server.Add("tribute/receive_tribute", "{\"code\":0,\"msg\":\"暂无贡品可收取\"}", null, 1);
                 game.Click("UiTribute.BtnCollect");
-                Assert.Contains("暂无贡品可收取", Toast(game));
+                Assert.Contains("暂无贡品可收取", game.Toast());
                 game.Click("UiTribute.BtnCollect");
                 game.Until(() => game.Read("UiToast.TxtTips").Contains("收取贡品20L牛奶"));
                 game.Until(() => game.Read("UiTribute.TxtVol").Contains("\"0/") || game.Read("UiTribute.TxtVol").Contains("\"1/"));
