@@ -49,7 +49,7 @@ public class VmInvitePop : VmBase
 
     private void OpenInvitePic()
     {
-        UIKit.GetPanel<UiWebPage>()?.HideWebPage();
+        UIKit.GetPanel<UiWebPage>().HideWebPage();
         Singleton<UiCenter>.Instance.ShowInviteFriend(BtnInvitePic);
     }
 

@@ -192,8 +192,14 @@ namespace Game.Tests
                 Assert.Equal("3", game.Posts("systems/read_notice").Single().Form["notice_id"]);
                 Assert.False(game.Shown("UiAnnounce"));
                 Assert.True(game.Shown("UiInvitePop"));
+                game.Click("UiInvitePop.BtnClick");
+                Assert.True(game.Shown("UiWebPage"));
+                Assert.False(game.Shown("UiInvitePop.BtnClick"));
                 game.Click("UiInvitePop.BtnInvitePic");
                 Assert.True(game.Shown("UiInvitePic"));
+                Assert.Contains("(inactive)", game.Read("UiWebPage.TxtUrl"));
+                game.Click("UiNavigation.BtnBack");
+                Assert.True(game.Shown("UiWebPage.TxtUrl"));
 
                 game.Server.Add("index/init_params", @"{""code"":1,""msg"":""ok"",""data"":{""open_activity"":0,""_version"":""1.0.0""}}");
                 game.Start();

@@ -19,6 +19,10 @@ namespace QFramework.Example
 		[SerializeField] public Text TxtUrl;
 
 		private UiWebPageData mPrivateData = null;
+		/// <summary>
+		/// The data whose page the web view has loaded.
+		/// </summary>
+		private UiWebPageData mLoaded = null;
 
 		protected override void ProcessMsg(int eventId, QMsg msg)
 		{
@@ -32,14 +36,19 @@ namespace QFramework.Example
 
 		protected override void OnOpen(IUIData uiData = null)
 		{
-			// Opening the open page again with new data loads the new page.
+			// Opening the open page again with new data loads the new page; with the loaded data it
+			// is only shown again.
 			if (uiData is UiWebPageData data)
 			{
 				mData = data;
 			}
+			ShowWebPage();
+			if (mLoaded == Data) return;
+			mLoaded = Data;
 			TxtTitle.text = Data.title;
 			TxtUrl.text = Data.strUrl;
-			ShowWebPage();
+			// The page has loaded.
+			Data.complete?.Invoke();
 		}
 
 		protected override void OnShow()
@@ -50,14 +59,8 @@ namespace QFramework.Example
 		{
 		}
 
-		/// <summary>
-		/// Leaving the page, whichever way it is closed, runs the data's complete.
-		/// </summary>
 		protected override void OnClose()
 		{
-			var complete = Data.complete;
-			mData = null;
-			complete?.Invoke();
 		}
 
 		protected override void ClearUIComponents()
@@ -95,12 +98,12 @@ namespace QFramework.Example
 		}
 
 		/// <summary>
-		/// Back: pops the page when Navigation pushed it, else closes it.
+		/// Back: pops the page when Navigation pushed it (Pop hides it), else closes it.
 		/// </summary>
 		private void Back()
 		{
 			Navigation.Pop();
-			if (UIKit.GetPanel<UiWebPage>() == this)
+			if (gameObject.activeSelf)
 			{
 				UIKit.ClosePanel<UiWebPage>();
 			}
