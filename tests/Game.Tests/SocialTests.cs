@@ -192,6 +192,7 @@ namespace Game.Tests
                 Assert.Equal("3", game.Posts("systems/read_notice").Single().Form["notice_id"]);
                 Assert.False(game.Shown("UiAnnounce"));
                 Assert.True(game.Shown("UiInvitePop"));
+                Assert.False(game.Shown("UiInvitePop.BtnInvitePic"));
                 game.Click("UiInvitePop.BtnClick");
                 Assert.True(game.Shown("UiWebPage"));
                 Assert.False(game.Shown("UiInvitePop.BtnClick"));
