@@ -196,6 +196,7 @@ namespace Game.Tests
                 game.Click("UiInvitePop.BtnClick");
                 Assert.True(game.Shown("UiWebPage"));
                 Assert.False(game.Shown("UiInvitePop.BtnClick"));
+                Assert.Contains("\"邀好友，助力赚钱\"", game.Read("UiInvitePop.TxtBtn"));
                 game.Click("UiInvitePop.BtnInvitePic");
                 Assert.True(game.Shown("UiInvitePic"));
                 Assert.Contains("(inactive)", game.Read("UiWebPage.TxtUrl"));

@@ -43,6 +43,7 @@ namespace QFramework.Example
 			bsInvite.Bind(BtnClick).For(v => v.onClick).To(vm => vm.BtnClick.OnBtn);
 			bsInvite.Bind(BtnArea.gameObject).For(v => v.activeSelf).To(vm=>vm.Down.Value);
 			bsInvite.Bind(BtnInvitePic).For(v => v.onClick).To(vm => vm.BtnInvitePic.OnBtn);
+			bsInvite.Bind(TxtBtn).For(v => v.text).To(vm => vm.TxtBtn.Value);
 			bsInvite.Build();
 		}
 		
