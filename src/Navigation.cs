@@ -10,7 +10,7 @@ using QFramework.Example;
 public static class Navigation
 {
     /// <summary>
-    /// One pushed page: its type, its data, and how to show, hide and close it.
+    /// One pushed page: its type, its data, and how to show and hide it.
     /// </summary>
     private class Page
     {
@@ -18,7 +18,6 @@ public static class Navigation
         public IUIData data;
         public Action<IUIData> open;
         public Action hide;
-        public Action close;
     }
 
     private static readonly List<Page> mStack = new List<Page>();
@@ -43,8 +42,7 @@ public static class Navigation
             type = typeof(T),
             data = data,
             open = d => UIKit.OpenPanel<T>(UILevel.Common, d),
-            hide = () => UIKit.HidePanel<T>(),
-            close = () => UIKit.ClosePanel<T>()
+            hide = () => UIKit.HidePanel<T>()
         };
         mStack.Add(page);
         page.open(data);
@@ -52,7 +50,8 @@ public static class Navigation
     }
 
     /// <summary>
-    /// Closes the top page and shows the one below it again; with no page left the back bar hides.
+    /// Hides the top page (it stays loaded; a Push opens it again) and shows the one below it again;
+    /// with no page left the back bar hides.
     /// </summary>
     public static void Pop()
     {
@@ -63,7 +62,7 @@ public static class Navigation
         }
         var top = mStack[mStack.Count - 1];
         mStack.RemoveAt(mStack.Count - 1);
-        top.close();
+        top.hide();
         if (mStack.Count > 0)
         {
             var below = mStack[mStack.Count - 1];

@@ -119,6 +119,9 @@ namespace Game.Tests
                 Assert.Equal(3, Rows(game, "UiInvitePic.pagingScroll.content"));
                 Assert.Contains("[x]", game.Read("UiInvitePic.pagingScroll.content[0]"));
                 Assert.Contains("sprite=invite_qr_10001", game.Read("UiInvitePic.pagingScroll.content[0].QrIcon"));
+                game.Click("UiNavigation.BtnBack");
+                game.Click("UiMine.BtnInvite");
+                Assert.Equal(3, Rows(game, "UiInvitePic.pagingScroll.content"));
 
                 game.Click("UiInvitePic.BtnWxFriend");
                 game.Click("UiInvitePic.BtnWxSocail");
