@@ -42,7 +42,7 @@ public static class BlackBg
 
     /// <summary>
     /// Hides the top dialog (its OnHide runs, as UiLuckDraw needs), and the backdrop with the last
-    /// one.
+    /// one; else the backdrop goes back directly under the dialog now on top.
     /// </summary>
     public static void Pop()
     {
@@ -56,6 +56,11 @@ public static class BlackBg
         if (mStack.Count == 0)
         {
             UIKit.HidePanel<UiBlackBg>();
+        }
+        else
+        {
+            UIKit.GetPanel<UiBlackBg>().transform.SetAsLastSibling();
+            UIKit.GetPanel(mStack[mStack.Count - 1].type.Name).transform.SetAsLastSibling();
         }
     }
 

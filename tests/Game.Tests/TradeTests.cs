@@ -18,6 +18,12 @@ namespace Game.Tests
             return long.Parse(t.Substring(t.IndexOf('"') + 1).TrimEnd('"', 'L'));
         }
 
+        /// <summary>The shown panels, lowest first.</summary>
+        static string Panels(GameRun game)
+        {
+            return string.Join(",", game.Screen().Split('\n').Where(l => l.Length > 0 && l[0] != ' '));
+        }
+
         [Fact]
         public void SellMilkLowersMilkAndItsOkOpensTheWallet()
         {
@@ -50,6 +56,8 @@ namespace Game.Tests
                 game.Until(() => game.Shown("UiWallet"));
                 Assert.False(game.Shown("UiDlgSellOK"));
                 Assert.NotEmpty(game.Posts("money/get_my_money"));
+                game.Click("UiSaleOne.BtnClose");
+                Assert.EndsWith("UiBlackBg (PopUI),UiSell (PopUI)", Panels(game));
             }
         }
 
@@ -109,6 +117,7 @@ namespace Game.Tests
                 game.Until(() => game.Read("UiTops.TextCoin").Contains("\"1400\""));
                 Assert.Equal("0", game.Posts("lottery/receive").Single().Form["watch_ads"]);
                 Assert.False(game.Shown("UiDlgResultLuckDraw"));
+                Assert.EndsWith("UiBlackBg (PopUI),UiLuckDraw (PopUI)", Panels(game));
 
                 game.Click("UiLuckDraw.BtnClose");
                 Assert.True(game.Shown("UiBottom"));
