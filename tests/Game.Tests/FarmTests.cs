@@ -179,6 +179,7 @@ namespace Game.Tests
                 Assert.True(game.Shown("UiTask"));
                 Assert.Single(game.Posts("grassland/task_list"), p => p.Form["type"] == "1");
                 Assert.Contains("\"试玩游戏\"", game.Read("UiTask.ListTask[0].TxtName"));
+                Assert.False(game.Shown("UiTask.ItemTask"));
 
                 var opened = new[] { "openGameCenter(10001,0)", "openMoneyTask(10001,mt-10001)", "openMiniProgram(MINI_PROGRAM_ID,)", "openMoGu(10001)" };
                 for (int i = 0; i < opened.Length; i++)
@@ -208,6 +209,7 @@ namespace Game.Tests
                 Assert.Single(game.Posts("grassland/task_list"), p => p.Form["type"] == "2");
                 Assert.Contains("\"定时领奖\"", game.Read("UiGrassland.TaskDaily[1].TxtName"));
                 Assert.Contains("\"喂养奶牛\"", game.Read("UiGrassland.TaskFeedCow[0].TxtName"));
+                Assert.False(game.Shown("UiGrassland.ItemTaskDaily") || game.Shown("UiGrassland.ItemTaskGrass"));
                 Assert.Contains("\"去领奖\"", game.Read("UiGrassland.TaskDaily[1].TxtBtn"));
 
                 game.Click("UiGrassland.TaskDaily[1].BtnGo");

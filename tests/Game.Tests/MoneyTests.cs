@@ -49,6 +49,7 @@ namespace Game.Tests
                 game.Click("UiTops.BtnGrass");
                 game.Until(() => Text(game, "UiDetailsCoin.List[2].TxtCount") == "-80");
                 Assert.Equal("草料", Text(game, "UiDetailsCoin.TxtTitle"));
+                Assert.False(game.Shown("UiDetailsCoin.ItemDetailsCoin"));
                 game.Click("UiNavigation.BtnBack");
 
                 game.Click("UiBottom.BtnProfit");
@@ -122,6 +123,7 @@ namespace Game.Tests
                 Assert.Equal("非常活跃（22人）", Text(game, "UiInviteCount.TxtNumGood"));
                 Assert.Equal("已失效（3人）", Text(game, "UiInviteCount.TxtNumBad"));
                 Assert.Equal("当前奶牛体力89%", Text(game, "UiInviteCount.UiList[0].TxtState"));
+                Assert.False(game.Shown("UiInviteCount.ItemFriendState"));
 
                 // The third tab asks for the bad list (type 2), the second for the almost list (type 1).
                 game.Toggle("UiInviteCount.Toggle03");
@@ -167,6 +169,7 @@ namespace Game.Tests
                 OpenWallet(game, 0, 1, 1);
                 Assert.Contains("5.5", Text(game, "UiWallet.TxtMine"));
                 Assert.Contains("[x]", game.Read("UiWallet.ListMoney[0].Tog"));
+                Assert.False(game.Shown("UiWallet.BtnMoney"));
                 game.Toggle("UiWallet.ListMoney[0].Tog");
                 game.Click("UiWallet.BtnWitdraw");
                 Toast(game, "请稍后再试");
@@ -226,6 +229,7 @@ namespace Game.Tests
                 game.Click("UiMine.BtnWallet");
                 game.Click("UiWallet.BtnBonusDetails");
                 game.Until(() => Text(game, "UiMoneyDetails.List[0].TxtMsg") == "卖奶收入");
+                Assert.False(game.Shown("UiMoneyDetails.ItemMoneyDetails"));
                 Assert.Equal("+0.50元", Text(game, "UiMoneyDetails.List[0].TxtCount"));
                 Assert.Equal("-0.30元", Text(game, "UiMoneyDetails.List[1].TxtCount"));
                 Assert.Equal("+4.10元", Text(game, "UiMoneyDetails.List[3].TxtCount"));

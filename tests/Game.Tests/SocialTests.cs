@@ -67,6 +67,7 @@ namespace Game.Tests
 
                 game.Click("UiInviteInfo.BtnFirstLv");
                 Assert.Equal(9, Rows(game, "UiFriends.UiList"));
+                Assert.False(game.Shown("UiFriends.ItemFriend"));
                 Assert.Contains("\"一级好友01\"", game.Read("UiFriends.UiList[0].Name"));
                 game.Scroll("UiFriends.ScrollView");
                 Assert.Equal(12, Rows(game, "UiFriends.UiList"));
@@ -167,6 +168,7 @@ namespace Game.Tests
                 game.Click("UiBottom.BtnMine");
                 game.Click("UiMine.BtnMessage");
                 Assert.Equal(3, Rows(game, "UiMsgBox.ListMsg"));
+                Assert.False(game.Shown("UiMsgBox.ItemMsg"));
                 game.Click("UiMsgBox.ListMsg[1].BtnCheck");
                 Assert.Contains("\"分红规则调整\"", game.Read("UiMsgDetail.TxtMsgTitle"));
                 Assert.Empty(game.Posts("systems/read_notice"));
@@ -212,6 +214,7 @@ namespace Game.Tests
                 game.Click("UiBottom.BtnMine");
                 game.Click("UiMine.BtnHelp");
                 Assert.Equal(4, Rows(game, "UiHelpCenter.ListQues"));
+                Assert.False(game.Shown("UiHelpCenter.ItemQuesSet"));
                 game.Click("UiHelpCenter.ListQues[1].BtnCheck");
                 Assert.Contains("\"客服中心\"", game.Read("UiMsgDetail.TxtTitle"));
                 Assert.Contains("\"青草从哪里来？\"", game.Read("UiMsgDetail.TxtMsgTitle"));

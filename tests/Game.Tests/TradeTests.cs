@@ -176,6 +176,7 @@ namespace Game.Tests
                 game.Until(() => game.Read("UiTribute.ListFriend[0].Name").Contains("一级好友01"));
                 Assert.True(game.Screen().Contains("ListFriend (list: 9)"), game.Screen());
                 Assert.Contains("正在进贡", game.Read("UiTribute.ListFriend[0].TributeState"));
+                Assert.False(game.Shown("UiTribute.ItemFriendTribute"));
                 game.Until(() => game.Read("UiTribute.TxtVol").Contains("/500L"));
                 string vol = game.Read("UiTribute.TxtVol");
                 game.Until(() => game.Read("UiTribute.TxtVol") != vol, 5);
