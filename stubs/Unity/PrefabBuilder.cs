@@ -188,11 +188,20 @@ namespace UnityEngine
                 foreach (var c in t.gameObject.m_Components)
                 {
                     var p = c.GetType().GetProperty(line.Member);
-                    if (p != null && p.CanWrite) { p.SetValue(c, Convert.ChangeType(line.Value, p.PropertyType, System.Globalization.CultureInfo.InvariantCulture)); return; }
+                    if (p != null && p.CanWrite) { p.SetValue(c, ToValue(go, line.Value, p.PropertyType)); return; }
                     var f = c.GetType().GetField(line.Member);
-                    if (f != null) { f.SetValue(c, Convert.ChangeType(line.Value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture)); return; }
+                    if (f != null) { f.SetValue(c, ToValue(go, line.Value, f.FieldType)); return; }
                 }
             Warn("Views.txt:" + line.LineNo + ": no member '" + line.Member + "' at " + line.Path);
+        }
+
+        /// <summary>The value as the member's type; for a component or GameObject member, the value is the path
+        /// of that object from the class's object.</summary>
+        static object ToValue(GameObject go, string value, Type type)
+        {
+            if (!typeof(Object).IsAssignableFrom(type)) return Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+            var t = go.transform.Find(value);
+            return t == null ? null : type == typeof(GameObject) ? (object)t.gameObject : t.GetComponent(type);
         }
 
         static bool IsEngineType(Type t) { return t.Namespace != null && t.Namespace.StartsWith("UnityEngine", StringComparison.Ordinal); }

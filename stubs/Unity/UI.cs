@@ -90,6 +90,9 @@ namespace UnityEngine.UI
             get { return m_Group ?? (transform.parent != null ? transform.parent.GetComponent<ToggleGroup>() : null); }
         }
         bool IsActive() { return gameObject != null && gameObject.activeInHierarchy; }
+        /// <summary>As in Unity, an enabled toggle is a member of its group (a cloned row's toggle too).</summary>
+        void OnEnable() { if (m_Group != null && !m_Group.m_Toggles.Contains(this)) m_Group.m_Toggles.Add(this); }
+        void OnDisable() { if (m_Group != null) m_Group.m_Toggles.Remove(this); }
 
         public bool isOn { get { return m_IsOn; } set { Set(value, true); } }
         public void SetIsOnWithoutNotify(bool value) { Set(value, false); }

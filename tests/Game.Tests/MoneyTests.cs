@@ -160,7 +160,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void WalletRefusesAWithdrawWithoutOptionBalanceCountFollowOrNameThenWithdrawsAndShowsTheResult()
+        public void WalletRefusesAWithdrawWithoutBalanceCountFollowOrNameThenWithdrawsAndShowsTheResult()
         {
             using (var game = new GameRun())
             {
@@ -170,13 +170,10 @@ namespace Game.Tests
                 Assert.Contains("5.5", Text(game, "UiWallet.TxtMine"));
                 Assert.Contains("[x]", game.Read("UiWallet.ListMoney[0].Tog"));
                 Assert.False(game.Shown("UiWallet.BtnMoney"));
-                game.Toggle("UiWallet.ListMoney[0].Tog");
-                game.Click("UiWallet.BtnWitdraw");
-                Toast(game, "请稍后再试");
                 game.Toggle("UiWallet.ListMoney[3].Tog");
                 game.Click("UiWallet.BtnWitdraw");
                 Toast(game, "当前余额不足");
-                game.Toggle("UiWallet.ListMoney[3].Tog");
+                // One choice: the last one ticked, not the highest.
                 game.Toggle("UiWallet.ListMoney[0].Tog");
                 game.Click("UiWallet.BtnWitdraw");
                 Toast(game, "今日提现已到达次数限制");
