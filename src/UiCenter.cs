@@ -447,6 +447,7 @@ public class UiCenter : Singleton<UiCenter>
                     vm.mListTribute.Move2End.Value = false;
                     return;
                 }
+                vm.page = 1;
                 break;
         }
         var url = string.Format("invite_level={0}&page={1}&size={2}", type, vm.page, vm.size);

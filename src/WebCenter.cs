@@ -383,6 +383,7 @@ public class WebCenter : Singleton<WebCenter>
             vm.mList.Move2End.Value = false;
             return;
         }
+        if (!add) vm.page = 1;
         var data = string.Format("type={0}&page={1}&size={2}", vm.type, vm.page, vm.size);
         Debug.LogError(data);
         InfoBonusFriend info = await Singleton<WebUtil>.Instance.RequestPost<InfoBonusFriend>("useraddons/bonus_invite", data);

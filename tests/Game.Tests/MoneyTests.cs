@@ -141,6 +141,9 @@ namespace Game.Tests
                 var last = game.Posts("useraddons/bonus_invite").Last().Form;
                 Assert.Equal("0", last["type"]);
                 Assert.Equal("2", last["page"]);
+                // The third tab, not loaded since the reopening, starts at its page 1.
+                game.Toggle("UiInviteCount.Toggle03");
+                game.Until(() => Text(game, "UiInviteCount.UiList[0].TxtName") == "失效好友01");
             }
         }
 

@@ -199,6 +199,9 @@ namespace Game.Tests
                 Assert.Equal("1", next["invite_level"]);
                 Assert.Equal("2", next["page"]);
                 Assert.Equal(invitePage, VmCenter.GetVm<VmInviteCount>().page);
+                // The second tab, not loaded since the reopening, starts at its page 1.
+                game.Toggle("UiTribute.TogTwo");
+                game.Until(() => game.Read("UiTribute.ListFriend[0].Name").Contains("二级好友"));
 
                 // Collect: a failure toasts the reply's msg, then a success.
                 game.Server.Add("tribute/receive_tribute", "{\"code\":0,\"msg\":\"暂无贡品可收取\"}", null, 1);
