@@ -46,6 +46,9 @@ namespace Game.Tests
                 Assert.Contains("[x]", game.Read("UiMine.TogMusic"));
                 game.Toggle("UiMine.TogMusic");
                 Assert.Contains("\"bgm\":0", File.ReadAllText(Path.Combine(game.DataPath, "MusicConfig.json")));
+                game.Click("UiBottom.BtnFeed");
+                game.Click("UiBottom.BtnMine");
+                Assert.Contains("[ ]", game.Read("UiMine.TogMusic"));
                 game.Start();
                 game.Click("UiBottom.BtnMine");
                 Assert.Contains("[ ]", game.Read("UiMine.TogMusic"));

@@ -35,7 +35,7 @@ namespace QFramework.Example
         public VmMine()
         {
             // Only the background music flag is saved; 1 for on and 0 for off.
-            TogMusic.DelOnTog = (IsOn) => { CL.DataBase.Save<MusicConfig>(new MusicConfig { bgm = IsOn ? 1 : 0 }); };
+            TogMusic.DelOnTog = (IsOn) => { DataMng.Instance.mMusicConfig.bgm = IsOn ? 1 : 0; CL.DataBase.Save<MusicConfig>(DataMng.Instance.mMusicConfig); };
             BtnInvite.DelOnBtn = () =>
             {
                 Debug.Log("邀请好友一起来养牛");
