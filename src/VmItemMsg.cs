@@ -43,6 +43,7 @@ public class VmItemMsg : VmBase
                 // local flag clears without waiting for a reply.
                 MonoSingleton<ModelUser>.Instance.AsyncNoticeRead(MsgId.Value, BtnCheck);
                 IsUnRead.Value = false;
+                notice.is_read = 1;
             }
             else
             {

@@ -179,6 +179,13 @@ namespace Game.Tests
                 Assert.Contains("\"我的消息\"", game.Read("UiMsgDetail.TxtTitle"));
                 Assert.Contains("\"新版本上线\"", game.Read("UiMsgDetail.TxtMsgTitle"));
                 Assert.Equal("3", game.Posts("systems/read_notice").Single().Form["notice_id"]);
+
+                // Reopened, the message stays read: reading it again posts nothing.
+                game.Click("UiNavigation.BtnBack");
+                game.Click("UiNavigation.BtnBack");
+                game.Click("UiMine.BtnMessage");
+                game.Click("UiMsgBox.ListMsg[0].BtnCheck");
+                Assert.Single(game.Posts("systems/read_notice"));
             }
         }
 
