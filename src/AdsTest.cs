@@ -112,12 +112,10 @@ public class AdsTest : MonoBehaviour
         });
 
         BtnTaskCenter.onClick.RemoveAllListeners();
-        BtnTaskCenter.onClick.AddListener(() =>
+        BtnTaskCenter.onClick.AddListener(async () =>
         {
             Debug.Log("打开H5任务中心");
-            // The request is fire-and-forget, so the panel opens with whatever H5TaskUrl holds at
-            // this moment, which on the first click is the earlier value, not the new response.
-            ReqH5TaskUrl();
+            await ReqH5TaskUrl();
             UIKit.OpenPanel<UiWebPage>(new UiWebPageData { urlOrHtml = 0, title = "任务中心", strUrl = MonoSingleton<ModelUser>.Instance.H5TaskUrl });
         });
 
@@ -137,7 +135,7 @@ public class AdsTest : MonoBehaviour
     }
 
     /** 获取H5任务中心地址 */
-    internal static async void ReqH5TaskUrl()
+    internal static async System.Threading.Tasks.Task ReqH5TaskUrl()
     {
         var info = await Singleton<WebUtil>.Instance.RequestPost<InfoH5Task>("index/get_url", "");
         // H5TaskUrl is left unchanged when the response is not a success.

@@ -186,6 +186,7 @@ namespace Game.Tests
 
                 game.Click("AdsTest.BtnTaskCenter");
                 Assert.Contains("\"任务中心\"", game.Read("UiWebPage.TxtTitle"));
+                Assert.Contains("\"h5/task_center\"", game.Read("UiWebPage.TxtUrl"));
                 game.Until(() => game.Posts("index/get_url").Length == 1);
                 game.Click("AdsTest.BtnBackHome");
                 Assert.False(game.Shown("UiWebPage"));
