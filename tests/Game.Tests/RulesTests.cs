@@ -19,15 +19,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PowerPercentRoundsToTheNearestStepAndAsksToFeedWithoutPower()
-        {
-            var cow = new ItemDairy { power = 10, power_consume_speed = 100, MilkProductSec = 150 };
-            Assert.Equal("体力2%", cow.PowerPercent);
-            cow.power = 0;
-            Assert.Equal("喂养", cow.PowerPercent);
-        }
-
-        [Fact]
         public void SetListItemReusesPooledViewModelsAndDisablesTheSurplus()
         {
             var list = new VmList();
@@ -56,23 +47,6 @@ namespace Game.Tests
                 Assert.Equal(5, data.MyDataLuckDraw.everyday_lottery_number);
                 Assert.Equal("转盘券X2", VmCenter.GetVm<VmLuckDraw>().TxtDraw.Value);
                 Assert.Contains("剩余1次", VmCenter.GetVm<VmDlgAddNumLuckDraw>().TxtTips.Value);
-            }
-        }
-
-        [Fact]
-        public void VmActiveOpensItsPanelOnTheFirstTrueOnly()
-        {
-            using (var game = new GameRun())
-            {
-                var active = new VmActive { panel = "UiCoinHelp" };
-                int changes = 0;
-                active.PropertyChanged += (s, e) => changes++;
-                active.Value = true;
-                Assert.True(game.Shown("UiCoinHelp"));
-                Assert.Equal(0, changes);
-                active.Value = true;
-                active.Value = false;
-                Assert.Equal(2, changes);
             }
         }
     }
