@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests
@@ -7,17 +6,6 @@ namespace Game.Tests
     /// <summary>The money jobs: profit page, logs, dividends, active friends, wallet and withdraw, money details.</summary>
     public class MoneyTests
     {
-        static string Text(GameRun game, string path)
-        {
-            var m = Regex.Match(game.Read(path), "^Text \\w+: \"(.*)\"");
-            return m.Success ? m.Groups[1].Value : game.Read(path);
-        }
-
-        static void Toast(GameRun game, string text)
-        {
-            game.Until(() => game.Shown("UiToast") && Text(game, "UiToast.TxtTips") == text);
-        }
-
         [Fact]
         public void ProfitPageShowsTheMoneyThePowerTheTasksAndTheCoinProgress()
         {
@@ -25,18 +13,18 @@ namespace Game.Tests
             {
                 game.GuestLogin();
                 game.Click("UiBottom.BtnProfit");
-                game.Until(() => Text(game, "UiProfit.TxtProfitToday") == "0.35元");
-                Assert.Equal("1.20元", Text(game, "UiProfit.TxtYesterday"));
-                Assert.Equal("12.80元", Text(game, "UiProfit.TxtSum"));
-                Assert.Equal("120", Text(game, "UiProfit.TxtSpeed"));
-                Assert.Equal("看视频加速", Text(game, "UiProfit.ListProfit[0].TxtName"));
-                Assert.Equal("每日签到", Text(game, "UiProfit.ListProfit[2].TxtName"));
+                game.Until(() => game.Read("UiProfit.TxtProfitToday").Contains("\"0.35元\""));
+                Assert.Contains("\"1.20元\"", game.Read("UiProfit.TxtYesterday"));
+                Assert.Contains("\"12.80元\"", game.Read("UiProfit.TxtSum"));
+                Assert.Contains("\"120\"", game.Read("UiProfit.TxtSpeed"));
+                Assert.Contains("\"看视频加速\"", game.Read("UiProfit.ListProfit[0].TxtName"));
+                Assert.Contains("\"每日签到\"", game.Read("UiProfit.ListProfit[2].TxtName"));
                 Assert.StartsWith("not found", game.Read("UiProfit.ListProfit[3]"));
                 Assert.Single(game.Posts("profit/index"));
-                string progress = Text(game, "UiProfit.TxtProgress");
-                Assert.StartsWith("采集中：", progress);
+                string progress = game.Read("UiProfit.TxtProgress");
+                Assert.Contains("\"采集中：", progress);
                 UnityEngine.UnityPlayer.Wait(2);
-                Assert.NotEqual(progress, Text(game, "UiProfit.TxtProgress"));
+                Assert.NotEqual(progress, game.Read("UiProfit.TxtProgress"));
             }
         }
 
@@ -47,21 +35,21 @@ namespace Game.Tests
             {
                 game.GuestLogin();
                 game.Click("UiTops.BtnGrass");
-                game.Until(() => Text(game, "UiDetailsCoin.List[2].TxtCount") == "-80");
-                Assert.Equal("草料", Text(game, "UiDetailsCoin.TxtTitle"));
+                game.Until(() => game.Read("UiDetailsCoin.List[2].TxtCount").Contains("\"-80\""));
+                Assert.Contains("\"草料\"", game.Read("UiDetailsCoin.TxtTitle"));
                 game.Click("UiNavigation.BtnBack");
 
                 game.Click("UiBottom.BtnProfit");
                 game.Click("UiProfit.BtnSpeed");
-                game.Until(() => Text(game, "UiDetailsCoin.TxtTitle") == "牛气值" && Text(game, "UiDetailsCoin.List[0].TxtCount") == "+2");
+                game.Until(() => game.Read("UiDetailsCoin.TxtTitle").Contains("\"牛气值\"") && game.Read("UiDetailsCoin.List[0].TxtCount").Contains("\"+2\""));
                 game.Click("UiNavigation.BtnBack");
 
                 game.Click("UiProfit.BtnCoin");
-                game.Until(() => Text(game, "UiDetailsCoin.TxtTitle") == "牛币" && Text(game, "UiDetailsCoin.List[0].TxtCount") == "+20");
-                Assert.Equal("-50", Text(game, "UiDetailsCoin.List[23].TxtCount"));
+                game.Until(() => game.Read("UiDetailsCoin.TxtTitle").Contains("\"牛币\"") && game.Read("UiDetailsCoin.List[0].TxtCount").Contains("\"+20\""));
+                Assert.Contains("\"-50\"", game.Read("UiDetailsCoin.List[23].TxtCount"));
                 Assert.StartsWith("not found", game.Read("UiDetailsCoin.List[24]"));
                 game.Scroll("UiDetailsCoin.ScrollView");
-                game.Until(() => Text(game, "UiDetailsCoin.List[29].TxtCount") == "-10");
+                game.Until(() => game.Read("UiDetailsCoin.List[29].TxtCount").Contains("\"-10\""));
                 Assert.Equal("2", game.Posts("profit/get_coinlog").Last().Form["page"]);
 
                 // Reopening loads page 1 anew: 24 rows, not page 1 below the old ones.
@@ -69,8 +57,8 @@ namespace Game.Tests
                 game.Click("UiProfit.BtnCoin");
                 game.Until(() => game.Posts("profit/get_coinlog").Length == 3);
                 game.Until(() => game.Read("UiDetailsCoin.List[24]").StartsWith("not found"));
-                Assert.Equal("+20", Text(game, "UiDetailsCoin.List[0].TxtCount"));
-                Assert.Equal("-50", Text(game, "UiDetailsCoin.List[23].TxtCount"));
+                Assert.Contains("\"+20\"", game.Read("UiDetailsCoin.List[0].TxtCount"));
+                Assert.Contains("\"-50\"", game.Read("UiDetailsCoin.List[23].TxtCount"));
             }
         }
 
@@ -81,30 +69,30 @@ namespace Game.Tests
             {
                 game.GuestLogin();
                 game.Click("UiBottom.BtnBonus");
-                game.Until(() => Text(game, "UiBonus.LabMine") == "我的分红额（待结算）");
-                Assert.Matches("^0[12]:[0-5]\\d:[0-5]\\d$", Text(game, "UiBonus.TxtBonusMine"));
-                Assert.Equal("2%", Text(game, "UiBonus.TxtRate"));
-                Assert.Equal("距下个等级还需要活跃用户3人", Text(game, "UiBonus.TxtLeft"));
+                game.Until(() => game.Read("UiBonus.LabMine").Contains("\"我的分红额（待结算）\""));
+                Assert.Matches("\"0[12]:[0-5]\\d:[0-5]\\d\"", game.Read("UiBonus.TxtBonusMine"));
+                Assert.Contains("\"2%\"", game.Read("UiBonus.TxtRate"));
+                Assert.Contains("\"距下个等级还需要活跃用户3人\"", game.Read("UiBonus.TxtLeft"));
                 Assert.False(game.Shown("UiBonus.Middle"));
-                string left = Text(game, "UiBonus.TxtBonusMine");
+                string left = game.Read("UiBonus.TxtBonusMine");
                 UnityEngine.UnityPlayer.Wait(1.5);
-                Assert.NotEqual(left, Text(game, "UiBonus.TxtBonusMine"));
+                Assert.NotEqual(left, game.Read("UiBonus.TxtBonusMine"));
 
                 game.Server.Add("useraddons/bonus", "{\"code\":1,\"msg\":\"ok\",\"data\":{\"my_bonus\":{\"bonus_level\":1,\"bonus_percent\":1.5,\"bonus_level_next\":2,\"bonus_percent_next\":2.0,\"need_invite\":3,\"progress_bar\":0.4,\"total\":2},"
                     + "\"today_award\":100.0,\"do_bonus\":{\"bonus_percent\":2,\"bonus_start_time\":\"$now-600\",\"bonus_end_time\":\"$now+3000\"},\"is_begin\":1,\"get_award\":0.0}}", null, 1);
                 game.Click("UiBottom.BtnProfit");
                 game.Click("UiBottom.BtnBonus");
                 game.Until(() => game.Shown("UiBonus.Middle"));
-                Assert.Matches("^分红正在进行中，预计\\d\\d:\\d\\d点之前完成$", Text(game, "UiBonus.TxtTipsEnd"));
-                Assert.Matches("^此次分红比例为:2%\\(已在\\d\\d:\\d\\d锁定）$", Text(game, "UiBonus.TxtTipsRate"));
+                Assert.Matches("\"分红正在进行中，预计\\d\\d:\\d\\d点之前完成\"", game.Read("UiBonus.TxtTipsEnd"));
+                Assert.Matches("\"此次分红比例为:2%\\(已在\\d\\d:\\d\\d锁定）\"", game.Read("UiBonus.TxtTipsRate"));
                 Assert.False(game.Shown("UiBonus.LeftAndRight"));
 
                 game.Server.Add("useraddons/bonus", "{\"code\":1,\"msg\":\"ok\",\"data\":{\"my_bonus\":{\"bonus_level\":1,\"bonus_percent\":1.5,\"bonus_level_next\":2,\"bonus_percent_next\":2.0,\"need_invite\":3,\"progress_bar\":0.4,\"total\":2},"
                     + "\"today_award\":100.0,\"do_bonus\":{\"bonus_percent\":2,\"bonus_start_time\":\"$now-7200\",\"bonus_end_time\":\"$now-3600\"},\"is_begin\":2,\"get_award\":3.5}}", null, 1);
                 game.Click("UiBottom.BtnProfit");
                 game.Click("UiBottom.BtnBonus");
-                game.Until(() => Text(game, "UiBonus.TxtBonusMine") == "3.5元");
-                Assert.Equal("我的分红额（已结算）", Text(game, "UiBonus.LabMine"));
+                game.Until(() => game.Read("UiBonus.TxtBonusMine").Contains("\"3.5元\""));
+                Assert.Contains("\"我的分红额（已结算）\"", game.Read("UiBonus.LabMine"));
                 Assert.False(game.Shown("UiBonus.Middle"));
                 Assert.Equal(3, game.Posts("useraddons/bonus").Length);
             }
@@ -118,32 +106,32 @@ namespace Game.Tests
                 game.GuestLogin();
                 game.Click("UiBottom.BtnBonus");
                 game.Click("UiBonus.BtnMyFriend");
-                game.Until(() => Text(game, "UiInviteCount.UiList[0].TxtName") == "活跃好友01");
-                Assert.Equal("非常活跃（22人）", Text(game, "UiInviteCount.TxtNumGood"));
-                Assert.Equal("已失效（3人）", Text(game, "UiInviteCount.TxtNumBad"));
-                Assert.Equal("当前奶牛体力89%", Text(game, "UiInviteCount.UiList[0].TxtState"));
+                game.Until(() => game.Read("UiInviteCount.UiList[0].TxtName").Contains("\"活跃好友01\""));
+                Assert.Contains("\"非常活跃（22人）\"", game.Read("UiInviteCount.TxtNumGood"));
+                Assert.Contains("\"已失效（3人）\"", game.Read("UiInviteCount.TxtNumBad"));
+                Assert.Contains("\"当前奶牛体力89%\"", game.Read("UiInviteCount.UiList[0].TxtState"));
 
                 // The third tab asks for the bad list (type 2), the second for the almost list (type 1).
                 game.Toggle("UiInviteCount.Toggle03");
-                game.Until(() => Text(game, "UiInviteCount.UiList[0].TxtName") == "失效好友01");
+                game.Until(() => game.Read("UiInviteCount.UiList[0].TxtName").Contains("\"失效好友01\""));
                 Assert.Equal("2", game.Posts("useraddons/bonus_invite").Last().Form["type"]);
                 Assert.StartsWith("not found", game.Read("UiInviteCount.UiList[3]"));
                 game.Toggle("UiInviteCount.Toggle02");
-                game.Until(() => Text(game, "UiInviteCount.UiList[0].TxtName") == "一般好友01");
+                game.Until(() => game.Read("UiInviteCount.UiList[0].TxtName").Contains("\"一般好友01\""));
                 Assert.Equal("1", game.Posts("useraddons/bonus_invite").Last().Form["type"]);
 
                 game.Toggle("UiInviteCount.Toggle01");
                 game.Click("UiNavigation.BtnBack");
                 game.Click("UiBonus.BtnMyFriend");
-                game.Until(() => Text(game, "UiInviteCount.UiList[19].TxtName") == "活跃好友20");
+                game.Until(() => game.Read("UiInviteCount.UiList[19].TxtName").Contains("\"活跃好友20\""));
                 game.Scroll("UiInviteCount.ScrollView");
-                game.Until(() => Text(game, "UiInviteCount.UiList[21].TxtName") == "活跃好友22");
+                game.Until(() => game.Read("UiInviteCount.UiList[21].TxtName").Contains("\"活跃好友22\""));
                 var last = game.Posts("useraddons/bonus_invite").Last().Form;
                 Assert.Equal("0", last["type"]);
                 Assert.Equal("2", last["page"]);
                 // The third tab, not loaded since the reopening, starts at its page 1.
                 game.Toggle("UiInviteCount.Toggle03");
-                game.Until(() => Text(game, "UiInviteCount.UiList[0].TxtName") == "失效好友01");
+                game.Until(() => game.Read("UiInviteCount.UiList[0].TxtName").Contains("\"失效好友01\""));
             }
         }
 
@@ -156,7 +144,7 @@ namespace Game.Tests
             game.Server.Add("money/get_my_money", MyMoney.Replace("COUNT", count.ToString()).Replace("AUTH", auth.ToString()).Replace("ACCEPT", accept.ToString()), null, 1);
             int before = game.Posts("money/get_my_money").Length;
             game.Click("UiMine.BtnWallet");
-            game.Until(() => game.Posts("money/get_my_money").Length > before && Text(game, "UiWallet.TxtTips") == "提现说明");
+            game.Until(() => game.Posts("money/get_my_money").Length > before && game.Read("UiWallet.TxtTips").Contains("\"提现说明\""));
             UnityEngine.UnityPlayer.Settle();
         }
 
@@ -168,18 +156,18 @@ namespace Game.Tests
                 game.GuestLogin();
                 game.Click("UiBottom.BtnMine");
                 OpenWallet(game, 0, 1, 1);
-                Assert.Contains("5.5", Text(game, "UiWallet.TxtMine"));
+                Assert.Contains("5.5", game.Read("UiWallet.TxtMine"));
                 Assert.Contains("[x]", game.Read("UiWallet.ListMoney[0].Tog"));
                 game.Toggle("UiWallet.ListMoney[0].Tog");
                 game.Click("UiWallet.BtnWitdraw");
-                Toast(game, "请稍后再试");
+                Assert.Contains("\"请稍后再试\"", game.Toast());
                 game.Toggle("UiWallet.ListMoney[3].Tog");
                 game.Click("UiWallet.BtnWitdraw");
-                Toast(game, "当前余额不足");
+                Assert.Contains("\"当前余额不足\"", game.Toast());
                 game.Toggle("UiWallet.ListMoney[3].Tog");
                 game.Toggle("UiWallet.ListMoney[0].Tog");
                 game.Click("UiWallet.BtnWitdraw");
-                Toast(game, "今日提现已到达次数限制");
+                Assert.Contains("\"今日提现已到达次数限制\"", game.Toast());
                 game.Click("UiNavigation.BtnBack");
 
                 // The official account is not followed: its QR code instead of the wallet.
@@ -196,11 +184,11 @@ namespace Game.Tests
                 game.Until(() => game.Shown("UiAuthen"));
                 game.Type("UiAuthen.InputName", "张三");
                 game.Click("UiAuthen.BtnApply");
-                game.Until(() => Text(game, "UiTip.TxtTitle") == "提现成功");
+                game.Until(() => game.Read("UiTip.TxtTitle").Contains("\"提现成功\""));
                 var pay = game.Posts("pay/pay_user_wx_account").Single().Form;
                 Assert.Equal("1", pay["id"]);
                 Assert.Equal("张三", pay["real_name"]);
-                Assert.Equal("请到微信零钱查看", Text(game, "UiTip.TxtSuccessTip"));
+                Assert.Contains("\"请到微信零钱查看\"", game.Read("UiTip.TxtSuccessTip"));
                 Assert.False(game.Shown("UiTip.WaitTip"));
 
                 // Closing the result reloads the wallet; 5元 asks to confirm and goes to audit.
@@ -209,12 +197,12 @@ namespace Game.Tests
                 game.Until(() => game.Read("UiWallet.ListMoney[2].Tog").Contains("[ ]"));
                 game.Toggle("UiWallet.ListMoney[2].Tog");
                 game.Click("UiWallet.BtnWitdraw");
-                Assert.Equal("确认提现5元", Text(game, "UiNotify.TxtTips"));
+                Assert.Contains("\"确认提现5元\"", game.Read("UiNotify.TxtTips"));
                 Assert.Empty(game.Posts("pay/pay_user_aduit"));
                 game.Click("UiNotify.BtnConfirm");
-                game.Until(() => Text(game, "UiTip.TxtTitle") == "申请成功");
+                game.Until(() => game.Read("UiTip.TxtTitle").Contains("\"申请成功\""));
                 Assert.Equal("3", game.Posts("pay/pay_user_aduit").Single().Form["id"]);
-                Assert.Equal("等待审核", Text(game, "UiTip.TxtSuccessTip"));
+                Assert.Contains("\"等待审核\"", game.Read("UiTip.TxtSuccessTip"));
                 Assert.False(game.Shown("UiTip.WaitTip"));
             }
         }
@@ -228,10 +216,10 @@ namespace Game.Tests
                 game.Click("UiBottom.BtnMine");
                 game.Click("UiMine.BtnWallet");
                 game.Click("UiWallet.BtnBonusDetails");
-                game.Until(() => Text(game, "UiMoneyDetails.List[0].TxtMsg") == "卖奶收入");
-                Assert.Equal("+0.50元", Text(game, "UiMoneyDetails.List[0].TxtCount"));
-                Assert.Equal("-0.30元", Text(game, "UiMoneyDetails.List[1].TxtCount"));
-                Assert.Equal("+4.10元", Text(game, "UiMoneyDetails.List[3].TxtCount"));
+                game.Until(() => game.Read("UiMoneyDetails.List[0].TxtMsg").Contains("\"卖奶收入\""));
+                Assert.Contains("\"+0.50元\"", game.Read("UiMoneyDetails.List[0].TxtCount"));
+                Assert.Contains("\"-0.30元\"", game.Read("UiMoneyDetails.List[1].TxtCount"));
+                Assert.Contains("\"+4.10元\"", game.Read("UiMoneyDetails.List[3].TxtCount"));
                 Assert.StartsWith("not found", game.Read("UiMoneyDetails.List[4]"));
                 Assert.Single(game.Posts("money/get_money_detail"));
             }
