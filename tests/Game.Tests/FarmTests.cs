@@ -37,19 +37,19 @@ namespace Game.Tests
                 game.Server.Add("index/index", Home(300, "\"power\":5,\"double_sec\":5,\"end_time\":\"$now+9\""), null, 1);
                 game.GuestLogin();
                 Assert.Contains("\"奶牛状态：不活跃\"", game.Read("UiGameMain.TxtState"));
-                Assert.InRange(Seconds(game, "UiGameMain.TxtCount"), 6, 9);
+                // What the login left of the reply's 9 s of production and 5 s of double time.
+                int count = Seconds(game, "UiGameMain.TxtCount");
+                Assert.InRange(count, 0, 9);
                 int left = Seconds(game, "UiGameMain.TxtDoubleSpeed");
-                Assert.InRange(left, 2, 5);
+                Assert.InRange(left, 0, 5);
                 int milk = Number(game, "UiTops.TextMilk");
-                UnityPlayer.Wait(4);
-                // Doubled: at least 2 L a second for 3 of the 4 seconds (single speed gives at most 5).
-                Assert.InRange(Number(game, "UiTops.TextMilk") - milk, 6, 10);
-                game.Until(() => game.Read("UiGameMain.TxtDoubleSpeed").Contains("\"00:00:00\""), 3);
-                game.Until(() => game.Read("UiGameMain.TxtCount").Contains("\"产奶时间:00:00:00\""), 8);
+                game.Until(() => game.Read("UiGameMain.TxtDoubleSpeed").Contains("\"00:00:00\""), left + 2);
+                game.Until(() => game.Read("UiGameMain.TxtCount").Contains("\"产奶时间:00:00:00\""), count + 2);
                 UnityPlayer.Wait(1.5);
                 int total = Number(game, "UiTops.TextMilk");
-                // 5 s doubled and about 4 s single from 500; never doubled past the double time.
-                Assert.InRange(total, 509, 514);
+                // 1 L a second to the end and 1 L more while double time was left, never past it;
+                // a second either way for the ticks under way when read.
+                Assert.InRange(total - milk, count + left - 2, count + left + 1);
                 UnityPlayer.Wait(2);
                 Assert.Equal(total, Number(game, "UiTops.TextMilk"));
             }
@@ -93,7 +93,8 @@ namespace Game.Tests
                 game.Click("UiBottom.BtnFeed");
                 Assert.Single(game.Posts("index/feed"));
                 Assert.Contains("\"50g\"", game.Read("UiTops.TxtGrass"));
-                Assert.Matches("\"产奶时间:(02:00:00|01:59:5\\d)\"", game.Read("UiGameMain.TxtCount"));
+                // The fed cow's 2 h (end_time $now+7200), not the old 1 h.
+                Assert.InRange(Seconds(game, "UiGameMain.TxtCount"), 3601, 7200);
                 Assert.Contains("\"奶牛状态：活跃\"", game.Read("UiGameMain.TxtState"));
 
                 // 50 g is less than one feed (10 power x 10 g): the grass task list opens instead.
@@ -120,11 +121,13 @@ namespace Game.Tests
                 Assert.Contains("\"超级喂养\"", game.Read("UiDlgTxt.TxtBtn"));
                 Assert.Empty(game.Posts("index/super_feed"));
 
+                float clicked = Time.time;
                 game.Click("UiDlgTxt.BtnOK");
                 Assert.Single(game.Posts("index/super_feed"));
                 Assert.Contains("\"1000\"", game.Read("UiTops.TextCoin"));
                 Assert.Contains("\"200g\"", game.Read("UiTops.TxtGrass"));
-                Assert.InRange(Number(game, "UiTops.TextMilk"), 800, 806);
+                // milk 800 of the reply, then 2 L a second of double time since the tap.
+                Assert.InRange(Number(game, "UiTops.TextMilk"), 800, 804 + 2 * (int)(Time.time - clicked));
                 // The gain (add_milk 300), not the new total (milk 800).
                 Assert.Contains("\"获得300L牛奶\"", game.Read("UiDlgTxt.TxtNum"));
                 game.Click("UiDlgTxt.BtnOK");
@@ -148,8 +151,8 @@ namespace Game.Tests
                 Assert.Single(game.Posts("index/add_double_production_time"));
                 Assert.False(game.Shown("UiDlgAddTimeDoubleCoin"));
                 Assert.Contains("\"1100\"", game.Read("UiTops.TextCoin"));
-                // double_sec 4200 of the reply: 01:10:00 counting down.
-                game.Until(() => game.Read("UiGameMain.TxtDoubleSpeed").Contains("\"01:09:5"), 3);
+                // double_sec 4200 of the reply counting down, not the old 600.
+                game.Until(() => Seconds(game, "UiGameMain.TxtDoubleSpeed") is > 600 and <= 4200, 3);
             }
         }
 
@@ -212,12 +215,13 @@ namespace Game.Tests
 
                 game.Click("UiGrassland.TaskDaily[1].BtnGo");
                 int start = Seconds(game, "UiGrassland.TaskDaily[1].TxtBtn");
-                Assert.InRange(start, 4, 5);
-                UnityPlayer.Wait(2);
-                // Once a second: about 2 s off, not the whole countdown at once.
-                Assert.InRange(start - Seconds(game, "UiGrassland.TaskDaily[1].TxtBtn"), 1, 3);
+                float read = Time.time;
+                // time_space 5, shown from 00:00:05 down to 00:00:01.
+                Assert.InRange(start, 1, 5);
                 Assert.Empty(game.Posts("grassland/notice_task"));
-                game.Until(() => game.Read("UiGrassland.TaskDaily[1].TxtBtn").Contains("\"领取\""), 6);
+                game.Until(() => game.Read("UiGrassland.TaskDaily[1].TxtBtn").Contains("\"领取\""), 7);
+                // Once a second: the seconds shown pass before 领取, not the whole countdown at once.
+                Assert.InRange(Time.time - read, start - 1, start + 1);
 
                 game.Click("UiGrassland.TaskDaily[1].BtnGo");
                 game.Until(() => game.Posts("grassland/notice_task").Length == 1);

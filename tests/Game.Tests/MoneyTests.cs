@@ -70,7 +70,8 @@ namespace Game.Tests
                 game.GuestLogin();
                 game.Click("UiBottom.BtnBonus");
                 game.Until(() => game.Read("UiBonus.LabMine").Contains("\"我的分红额（待结算）\""));
-                Assert.Matches("\"0[12]:[0-5]\\d:[0-5]\\d\"", game.Read("UiBonus.TxtBonusMine"));
+                // bonus_start_time $now+7200 counting down: at most 02:00:00.
+                Assert.Matches("\"(01:[0-5]\\d:[0-5]\\d|02:00:00)\"", game.Read("UiBonus.TxtBonusMine"));
                 Assert.Contains("\"2%\"", game.Read("UiBonus.TxtRate"));
                 Assert.Contains("\"距下个等级还需要活跃用户3人\"", game.Read("UiBonus.TxtLeft"));
                 Assert.False(game.Shown("UiBonus.Middle"));
