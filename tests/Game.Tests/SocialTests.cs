@@ -46,6 +46,9 @@ namespace Game.Tests
                 Assert.Contains("[x]", game.Read("UiMine.TogMusic"));
                 game.Toggle("UiMine.TogMusic");
                 Assert.Contains("\"bgm\":0", File.ReadAllText(Path.Combine(game.DataPath, "MusicConfig.json")));
+                game.Click("UiBottom.BtnFeed");
+                game.Click("UiBottom.BtnMine");
+                Assert.Contains("[ ]", game.Read("UiMine.TogMusic"));
                 game.Start();
                 game.Click("UiBottom.BtnMine");
                 Assert.Contains("[ ]", game.Read("UiMine.TogMusic"));
@@ -181,6 +184,13 @@ namespace Game.Tests
                 Assert.Contains("\"我的消息\"", game.Read("UiMsgDetail.TxtTitle"));
                 Assert.Contains("\"新版本上线\"", game.Read("UiMsgDetail.TxtMsgTitle"));
                 Assert.Equal("3", game.Posts("systems/read_notice").Single().Form["notice_id"]);
+
+                // Reopened, the message stays read: reading it again posts nothing.
+                game.Click("UiNavigation.BtnBack");
+                game.Click("UiNavigation.BtnBack");
+                game.Click("UiMine.BtnMessage");
+                game.Click("UiMsgBox.ListMsg[0].BtnCheck");
+                Assert.Single(game.Posts("systems/read_notice"));
             }
         }
 
