@@ -35,6 +35,18 @@ namespace UnityEngine
         public int GetInstanceID() { return m_Id; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
+        /// <summary>As Unity: a destroyed object compares equal to null and converts to false.</summary>
+        public static bool operator ==(Object x, Object y)
+        {
+            if ((object)y == null) return (object)x == null || x.m_Destroyed;
+            if ((object)x == null) return y.m_Destroyed;
+            return ReferenceEquals(x, y);
+        }
+        public static bool operator !=(Object x, Object y) { return !(x == y); }
+        public static implicit operator bool(Object exists) { return exists != null; }
+        public override bool Equals(object other) { return (other == null || other is Object) && this == (other as Object); }
+        public override int GetHashCode() { return m_Id; }
+
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t)
         {

@@ -58,6 +58,12 @@ namespace UnityEngine.UI
             return l;
         }
         public bool AnyTogglesOn() { return Members().Exists(t => t.isOn); }
+        /// <summary>As Unity's EnsureValidState on Start: with none on and no switch-off, the first toggle turns on.</summary>
+        void Start()
+        {
+            var l = Members();
+            if (!allowSwitchOff && l.Count > 0 && !AnyTogglesOn()) l[0].isOn = true;
+        }
         internal void NotifyToggleOn(Toggle on, bool send)
         {
             foreach (var t in Members())
@@ -96,6 +102,7 @@ namespace UnityEngine.UI
 
         void Set(bool value, bool sendCallback)
         {
+            if (m_IsOn == value) return;
             bool prev = m_IsOn;
             m_IsOn = value;
             var g = EffectiveGroup;

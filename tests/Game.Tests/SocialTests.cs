@@ -77,6 +77,13 @@ namespace Game.Tests
                 Assert.Equal(2, Rows(game, "UiFriends.UiList"));
                 Assert.Contains("\"二级好友01\"", game.Read("UiFriends.UiList[0].Name"));
                 Assert.Equal("2", game.Posts("useraddons/friends").Last().Form["invite_level"]);
+
+                game.Click("UiNavigation.BtnBack");
+                game.Click("UiInviteInfo.BtnFirstLv");
+                game.Click("UiNavigation.BtnBack");
+                game.Click("UiInviteInfo.BtnSecondLv");
+                Assert.Equal(2, Rows(game, "UiFriends.UiList"));
+                Assert.DoesNotContain(UnityPlayer.Errors, e => e.Contains("CUiList"));
             }
         }
 
