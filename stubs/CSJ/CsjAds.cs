@@ -32,7 +32,14 @@ namespace CSJ
         public static void Init(string appId)
         {
             Inited = true;
-            Log.Add("init " + appId);
+            Say("init " + appId);
+        }
+
+        /// <summary>Adds an entry to the log and prints it to the player's output.</summary>
+        internal static void Say(string entry)
+        {
+            Log.Add(entry);
+            UnityEngine.Debug.Write("CSJ", entry);
         }
 
         internal static void Post(Action action)
@@ -45,7 +52,7 @@ namespace CSJ
         /// <summary>Posts the load result: an error without init or slot id, else onLoaded.</summary>
         internal static void Load(string kind, string codeId, Action onLoaded, Action<int, string> onError)
         {
-            Log.Add("load " + kind + " " + codeId);
+            Say("load " + kind + " " + codeId);
             Post(() =>
             {
                 if (!Inited) onError(40000, "sdk not initialized");
@@ -80,7 +87,7 @@ namespace CSJ
                 return;
             }
             IsLoaded = false;
-            AdSdk.Log.Add("show reward " + CodeId);
+            AdSdk.Say("show reward " + CodeId);
             AdSdk.Post(() =>
             {
                 listener.OnAdShow();
@@ -109,7 +116,7 @@ namespace CSJ
             AdSdk.Load("banner", CodeId, () =>
             {
                 IsShowing = true;
-                AdSdk.Log.Add("show banner " + CodeId);
+                AdSdk.Say("show banner " + CodeId);
                 onShown();
             }, onError);
         }
@@ -118,7 +125,7 @@ namespace CSJ
         {
             if (!IsShowing) return;
             IsShowing = false;
-            AdSdk.Log.Add("hide banner " + CodeId);
+            AdSdk.Say("hide banner " + CodeId);
         }
     }
 
@@ -136,7 +143,7 @@ namespace CSJ
         {
             AdSdk.Load("interstitial", CodeId, () =>
             {
-                AdSdk.Log.Add("show interstitial " + CodeId);
+                AdSdk.Say("show interstitial " + CodeId);
                 onShown();
                 AdSdk.Post(onClosed);
             }, onError);

@@ -1,6 +1,7 @@
 // Stand-in for Unity's Android Java bridge (AndroidJavaObject, AndroidJavaClass) and for the Android
-// app side it talks to (a device; WeChat is a sign-in service): the "Java side" records every call,
-// answers the app version, and answers a WeChat logon with an auth code sent back to Unity the way
+// app side it talks to (a device; WeChat is a sign-in service): the "Java side" records every call and
+// prints each method call to the player's output, answers the app version (setting GAME_APP_VERSION,
+// default 1.0.0), and answers a WeChat logon with an auth code sent back to Unity the way
 // UnityPlayer.UnitySendMessage does, on a later frame.
 using System;
 using System.Collections.Generic;
@@ -113,8 +114,6 @@ namespace UnityEngine
 
         /// <summary>Every call from Unity, in order (constructors as "&lt;init&gt;").</summary>
         public static readonly List<AndroidCall> Calls = new List<AndroidCall>();
-        /// <summary>The app's versionName.</summary>
-        public static string VersionName = "1.0.0";
         /// <summary>The last WeChat auth code handed to Unity.</summary>
         public static string LastAuthCode;
 
@@ -164,12 +163,13 @@ namespace UnityEngine
         internal static object Invoke(AndroidJavaObject target, string method, object[] args, bool isStatic)
         {
             Record(target.ClassName, method, args);
+            Debug.Write("Android", Calls[Calls.Count - 1]);
             if (target.ClassName == ActivityClass && !isStatic)
             {
                 switch (method)
                 {
                     case "getVersionName":
-                        return VersionName;
+                        return Environment.GetEnvironmentVariable("GAME_APP_VERSION") ?? "1.0.0";
                     case "weChatLogon":
                         // The WeChat app authorises and its entry activity sends the code to Unity.
                         LastAuthCode = "wx" + Guid.NewGuid().ToString("N").Substring(0, 24);

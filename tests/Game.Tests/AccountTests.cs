@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -139,7 +140,7 @@ namespace Game.Tests
         {
             try
             {
-                AndroidSide.VersionName = "0.9.0";
+                Environment.SetEnvironmentVariable("GAME_APP_VERSION", "0.9.0");
                 using (var game = new GameRun())
                 {
                     game.GuestLogin();
@@ -153,7 +154,7 @@ namespace Game.Tests
                     Assert.False(game.Shown("UiToast"));
 
                     // The app updated: a new start on the saved login.
-                    AndroidSide.VersionName = "1.0.0";
+                    Environment.SetEnvironmentVariable("GAME_APP_VERSION", null);
                     game.Start();
                     game.Until(() => game.Shown("UiGameMain"));
                     game.Click("UiBottom.BtnMine");
@@ -167,7 +168,7 @@ namespace Game.Tests
             }
             finally
             {
-                AndroidSide.VersionName = "1.0.0";
+                Environment.SetEnvironmentVariable("GAME_APP_VERSION", null);
             }
         }
 
