@@ -45,12 +45,11 @@ public class AdsMgr : Singleton<AdsMgr>
 }
 
 /// <summary>
-/// GDT banner slot. The GDT SDK stand-in has no banner view, so this wrapper only keeps whether
-/// the banner is up.
+/// GDT banner slot: a banner view of the current slot, replacing any banner on screen.
 /// </summary>
 public class GdtBannerAd : AdsReward
 {
-    public bool IsShowing { get; private set; }
+    private Tencent.GDT.BannerView mBanner;
 
     public GdtBannerAd(string id) : base(id)
     {
@@ -58,13 +57,15 @@ public class GdtBannerAd : AdsReward
 
     public void LoadAndShowBanner()
     {
-        IsShowing = true;
-        Debug.Log("GDT banner shown " + AdsID);
+        CloseBannerAdView();
+        mBanner = new Tencent.GDT.BannerView(IdAndroid);
+        mBanner.LoadAndShow();
     }
 
     public void CloseBannerAdView()
     {
-        IsShowing = false;
+        mBanner?.Close();
+        mBanner = null;
     }
 }
 

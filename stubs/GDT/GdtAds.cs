@@ -1,6 +1,7 @@
-// Stand-in for the Tencent GDT (广点通) ads SDK for Unity (Tencent.GDT): splash and rewarded video ads. No ad network
-// exists here: a load succeeds after a short delay and a show runs the listener callbacks in the SDK's order, all
-// posted to the SynchronizationContext current at the call (the player's main loop).
+// Stand-in for the Tencent GDT (广点通) ads SDK for Unity (Tencent.GDT): splash and rewarded video ads, and a banner
+// view. No ad network exists here: a load succeeds after a short delay and a show runs the listener callbacks in the
+// SDK's order, all posted to the SynchronizationContext current at the call (the player's main loop). The banner
+// prints its show and close to the player's output.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -175,6 +176,31 @@ namespace Tencent.GDT
                 new KeyValuePair<int, Action>(GdtAdService.VideoMs, () => { listener.OnRewarded(); listener.OnVideoCompleted(); }),
                 new KeyValuePair<int, Action>(100, () => listener.OnAdClosed()),
             });
+        }
+    }
+
+    /// <summary>A banner view: shown once loaded, until closed.</summary>
+    public class BannerView
+    {
+        readonly string posId;
+        bool shown, closed;
+
+        public BannerView(string posId) { this.posId = posId; }
+
+        public void LoadAndShow()
+        {
+            GdtAdService.Later(GdtAdService.LoadDelayMs, () =>
+            {
+                if (closed) return;
+                shown = true;
+                Debug.Write("GDT", "show banner " + posId);
+            });
+        }
+
+        public void Close()
+        {
+            closed = true;
+            if (shown) Debug.Write("GDT", "close banner " + posId);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -181,6 +182,14 @@ namespace Game.Tests
                 game.Until(() => CSJ.AdSdk.Log.Contains("show reward <CSJ_REWARD_VIDEO_AD_ID>"));
                 game.Click("AdsTest.BtnCsjBanner");
                 game.Until(() => CSJ.AdSdk.Log.Contains("show banner <CSJ_BANNER_AD_ID>"));
+
+                var output = new StringWriter();
+                var stderr = Console.Error;
+                Console.SetError(output);
+                try { game.Click("AdsTest.BtnGdtBanner"); game.Click("AdsTest.BtnGdtCloseBanner"); }
+                finally { Console.SetError(stderr); }
+                Assert.Contains("[GDT] show banner <GDT_BANNER_AD_ID>", output.ToString());
+                Assert.Contains("[GDT] close banner <GDT_BANNER_AD_ID>", output.ToString());
 
                 game.Click("AdsTest.BtnGameCenter");
                 Assert.Contains(AndroidSide.Calls, c => c.Method == "openGameCenter" && (int)c.Args[1] == 0);
