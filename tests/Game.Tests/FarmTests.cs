@@ -62,6 +62,9 @@ namespace Game.Tests
             {
                 game.GuestLogin();
                 Assert.Contains("\"\"", game.Read("UiTops.TextCollect"));
+                string circle = game.Read("UiTops.Circle");
+                UnityPlayer.Wait(1);
+                Assert.NotEqual(circle, game.Read("UiTops.Circle"));
                 game.Server.Add("index/receiver_coin", "{\"code\":1,\"msg\":\"ok\",\"data\":{\"my_coin\":1280,\"finish_coin\":100,"
                     + "\"pass_coin\":95,\"receive_coin\":0,\"coin_speed\":10,\"forage\":300,\"dairy\":{\"id\":1}}}", null, 1);
                 game.Click("UiTops.BtnCoinGetAll");
