@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -139,7 +141,7 @@ namespace Game.Tests
         {
             try
             {
-                AndroidSide.VersionName = "0.9.0";
+                Environment.SetEnvironmentVariable("GAME_APP_VERSION", "0.9.0");
                 using (var game = new GameRun())
                 {
                     game.GuestLogin();
@@ -153,7 +155,7 @@ namespace Game.Tests
                     Assert.False(game.Shown("UiToast"));
 
                     // The app updated: a new start on the saved login.
-                    AndroidSide.VersionName = "1.0.0";
+                    Environment.SetEnvironmentVariable("GAME_APP_VERSION", null);
                     game.Start();
                     game.Until(() => game.Shown("UiGameMain"));
                     game.Click("UiBottom.BtnMine");
@@ -167,7 +169,7 @@ namespace Game.Tests
             }
             finally
             {
-                AndroidSide.VersionName = "1.0.0";
+                Environment.SetEnvironmentVariable("GAME_APP_VERSION", null);
             }
         }
 
@@ -180,6 +182,14 @@ namespace Game.Tests
                 game.Until(() => CSJ.AdSdk.Log.Contains("show reward <CSJ_REWARD_VIDEO_AD_ID>"));
                 game.Click("AdsTest.BtnCsjBanner");
                 game.Until(() => CSJ.AdSdk.Log.Contains("show banner <CSJ_BANNER_AD_ID>"));
+
+                var output = new StringWriter();
+                var stderr = Console.Error;
+                Console.SetError(output);
+                try { game.Click("AdsTest.BtnGdtBanner"); game.Click("AdsTest.BtnGdtCloseBanner"); }
+                finally { Console.SetError(stderr); }
+                Assert.Contains("[GDT] show banner <GDT_BANNER_AD_ID>", output.ToString());
+                Assert.Contains("[GDT] close banner <GDT_BANNER_AD_ID>", output.ToString());
 
                 game.Click("AdsTest.BtnGameCenter");
                 Assert.Contains(AndroidSide.Calls, c => c.Method == "openGameCenter" && (int)c.Args[1] == 0);
