@@ -409,8 +409,8 @@ public class DataMng : MonoSingleton<DataMng>
 
     public async Task StartTribute()
     {
-        // Any running tick is stopped first, so a slow request cannot leave two UpdateTribute
-        // timers running.
+        // Any running tick is stopped first, and again before the new one starts, so two calls
+        // whose requests overlap cannot leave two UpdateTribute timers running.
         CancelInvoke(nameof(UpdateTribute));
 
         var info =
@@ -422,6 +422,7 @@ public class DataMng : MonoSingleton<DataMng>
             // The capacity is set after MyInfoTributeProgress is replaced, because the
             // CurrentCapacity setter reads data.total from it.
             MonoSingleton<DataMng>.Instance.CurrentCapacity = info.data.max_capacity;
+            CancelInvoke(nameof(UpdateTribute));
             InvokeRepeating(nameof(UpdateTribute), 0, 1);
         }
     }

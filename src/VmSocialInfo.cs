@@ -27,10 +27,11 @@ public class VmSocialInfo : VmBase
             }
             MonoSingleton<ModelUser>.Instance.AsyncSetSocialInfo(BtnApply, TxtWx.Value, TxtQQ.Value);
         };
-        // Computed once while both fields are still unset, so these flags do not follow later
-        // edits or UpdateVm.
+        // Each clear button shows while its field holds text, following edits and UpdateVm.
         hasWx.Value = TxtWx.Value.IsNotNullAndEmpty();
         hasQq.Value = TxtQQ.Value.IsNotNullAndEmpty();
+        TxtWx.PropertyChanged += (s, e) => hasWx.Value = TxtWx.Value.IsNotNullAndEmpty();
+        TxtQQ.PropertyChanged += (s, e) => hasQq.Value = TxtQQ.Value.IsNotNullAndEmpty();
         BtnClearWx.DelOnBtn = () => {
             TxtWx.Value = "";
             BtnClearWx.Interactable.Value = true;
