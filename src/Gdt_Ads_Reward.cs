@@ -43,6 +43,12 @@ public class Gdt_Ads_Reward : AdsReward
         {
             Singleton<WebUtil>.Instance.Post("ads/push", "");
         }
+
+        // A failed or closed ad is cleared too, so the next show loads a fresh one.
+        if ((ea.OnError || ea.OnClose) && ea.platform==0)
+        {
+            rewardVideoAd = null;
+        }
     }
 
 

@@ -34,7 +34,7 @@ public class DataBonusFriend
     public int active_power;// 是否上传好友状态 0未上报余额宝状态  1已上报
     public void AddMsg(List<ItemBonusFriend> list)
     {
-        list.InsertRange(list.Count - 2, list);
+        this.list.InsertRange(Math.Max(this.list.Count - 2, 0), list);
     }
 }
 

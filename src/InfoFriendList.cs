@@ -9,12 +9,11 @@ public class InfoFriendList : InfoBase
 {
     public DataFriendList data = new DataFriendList();
     /// <summary>
-    /// Inserts before the last entry, keeping it at the end; on an empty list the index is -1,
-    /// which InsertRange rejects.
+    /// Inserts before the last entry, keeping it at the end; on an empty list it inserts at 0.
     /// </summary>
     public void AddMsg(List<ItemFriend> list)
     {
-        this.data.list_friends.InsertRange(this.data.list_friends.Count - 1, list);
+        this.data.list_friends.InsertRange(Math.Max(this.data.list_friends.Count - 1, 0), list);
     }
 }
 

@@ -11,11 +11,11 @@ public class InfoTributeIndex : InfoBase
     public DataTributeIndex data = new DataTributeIndex();
     /// <summary>
     /// Inserts the new page before the last existing entry, so that entry stays last. An empty list
-    /// gives index -1, which InsertRange rejects.
+    /// takes the page at 0.
     /// </summary>
     public void AddMsg(List<ItemTributeFiend> list)
     {
-        this.data.list_friends.InsertRange(this.data.list_friends.Count - 1, list);
+        this.data.list_friends.InsertRange(Math.Max(this.data.list_friends.Count - 1, 0), list);
     }
 }
 

@@ -427,6 +427,7 @@ public class ModelUser : MonoSingleton<ModelUser>
     public async void AsyncBonus(VmBtn btn)
     {
         InfoBonus infoBonus = await Singleton<WebUtil>.Instance.RequestPost<InfoBonus>("useraddons/bonus", "");
+        btn.SetEnable(true);
         if (infoBonus.success)
         {
             VmBonus vm = VmCenter.GetVm<VmBonus>();
@@ -579,8 +580,7 @@ public class ModelUser : MonoSingleton<ModelUser>
         if (InfoNoticeList.success)
         {
             DataMng.Instance.mInfoNoticeList = InfoNoticeList;
-            // An empty notice list never calls the callback, nor does a failed request, so the
-            // caller's chain stops there.
+            // With no notice, or a failed request, the callback runs at once.
             if (InfoNoticeList.data.list.Count > 0)
             {
                 //新公告
@@ -594,7 +594,14 @@ public class ModelUser : MonoSingleton<ModelUser>
                     callBack();
                 }
             }
-
+            else
+            {
+                callBack();
+            }
+        }
+        else
+        {
+            callBack();
         }
     }
 
@@ -654,7 +661,7 @@ public class ModelUser : MonoSingleton<ModelUser>
         }
         else
         {
-            vmTip.UpdateTip("提示", "请到微信零钱查看", userAduit.msg, false, false);
+            vmTip.UpdateTip("提示", "", userAduit.msg, false, false);
         }
     }
 

@@ -6,8 +6,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
-/// Loads the next log page when a drag ends at the bottom. On those drags base.OnEndDrag is
-/// skipped.
+/// Loads the next log page when a drag ends at the bottom, until page reaches MaxPage.
 /// </summary>
 public class MyRollScrollView : UnityEngine.UI.ScrollRect
 {
@@ -16,12 +15,12 @@ public class MyRollScrollView : UnityEngine.UI.ScrollRect
         if (this.verticalNormalizedPosition < 0.001f)
         {
             VmDetailsCoin vm = VmCenter.GetVm<VmDetailsCoin>();
-            // page can reach MaxPage + 1. With MaxPage 3 and page 3, it becomes 4.
-            if (vm.page>vm.MaxPage)
+            if (vm.page>=vm.MaxPage)
             {
                 base.OnEndDrag(eventData);
                 return;
             }
+            base.OnEndDrag(eventData);
             vm.page++;
             AddPage();
         }
@@ -69,6 +68,11 @@ public class MyRollScrollView : UnityEngine.UI.ScrollRect
             list.AddRange(info.data.list);
             vm.mList.SetListItem<ItemLogCoin, VmItemDetailsCoin>(list);
             verticalNormalizedPosition = 0;
+        }
+        else
+        {
+            // The page was not loaded, so the next drag asks for it again.
+            vm.page--;
         }
     }
 }

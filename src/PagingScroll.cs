@@ -190,15 +190,15 @@ public class PagingScroll : MonoBehaviour, IBeginDragHandler, IEndDragHandler
     }
 
     /// <summary>
-    /// New toggles are built only when there are fewer than backgrounds, and then one is added per
-    /// background. Later calls with the same or fewer backgrounds reuse the existing toggles
-    /// without changing their images.
+    /// New toggles are built only when there are fewer than backgrounds, one for each background
+    /// past the existing ones. Later calls with the same or fewer backgrounds reuse the existing
+    /// toggles without changing their images.
     /// </summary>
     public void SetInvitePic(System.Collections.Generic.List<DataBg> listBg)
     {
         if (togs.Count < listBg.Count)
         {
-            for (int i = 0; i < listBg.Count; i++)
+            for (int i = togs.Count; i < listBg.Count; i++)
             {
                 var newTog = Instantiate(picBase);
                 newTog.gameObject.SetActive(true);

@@ -19,6 +19,7 @@ public class ScrollViewFriends : UnityEngine.UI.ScrollRect
                 base.OnEndDrag(eventData);
                 return;
             }
+            base.OnEndDrag(eventData);
             vm.page++;
             AddPage();
         }

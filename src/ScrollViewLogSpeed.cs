@@ -14,12 +14,12 @@ public class ScrollViewLogSpeed : ScrollRect
         if (verticalNormalizedPosition < 0.001f)
         {
             VmDetailsSpeed vm = VmCenter.GetVm<VmDetailsSpeed>();
-            // page can reach MaxPage + 1.
-            if (vm.page>vm.MaxPage)
+            if (vm.page>=vm.MaxPage)
             {
                 base.OnEndDrag(eventData);
                 return;
             }
+            base.OnEndDrag(eventData);
             vm.page++;
             AddPage();
         }
@@ -41,6 +41,11 @@ public class ScrollViewLogSpeed : ScrollRect
             MonoSingleton<DataMng>.Instance.ListLogSpeed.AddRange(info.data.list);
             vm.mList.SetListItem<ItemLogSpeed, VmItemDetailsSpeed>(MonoSingleton<DataMng>.Instance.ListLogSpeed);
             verticalNormalizedPosition = 0;
+        }
+        else
+        {
+            // The page was not loaded, so the next drag asks for it again.
+            vm.page--;
         }
     }
 }

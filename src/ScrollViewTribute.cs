@@ -15,6 +15,7 @@ public class ScrollViewTribute : UnityEngine.UI.ScrollRect
                 base.OnEndDrag(eventData);
                 return;
             }
+            base.OnEndDrag(eventData);
             vm.page++;
             AddPage();
         }

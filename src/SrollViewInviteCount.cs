@@ -17,6 +17,7 @@ public class SrollViewInviteCount : UnityEngine.UI.ScrollRect
                 base.OnEndDrag(eventData);
                 return;
             }
+            base.OnEndDrag(eventData);
             vm.page++;
             AddPage();
         }

@@ -189,7 +189,7 @@ public class UiCenter : Singleton<UiCenter>
         if (action.IsNotNull()) vm.BtnOK.DelOnBtn += action;
     }
     /// <summary>
-    /// Each tab that is still interactable requests its invite bonus data; btn is not used here.
+    /// Each tab that is still interactable requests its invite bonus data; btn is enabled again.
     /// </summary>
     public void ShowFriendCount(IBtn btn)
     {
@@ -207,6 +207,7 @@ public class UiCenter : Singleton<UiCenter>
         {
             WebCenter.ReqBonusInviteFriend(vm.TogThree.Index, false, true);
         }
+        if (btn != null) btn.SetEnable(true);
     }
 
     public void ShowBuyOne(ItemBucket item)
@@ -299,12 +300,12 @@ public class UiCenter : Singleton<UiCenter>
     {
         Navigation.Push<UiDetailsSpeed>();
         var vm = VmCenter.GetVm<VmDetailsSpeed>();
-        // After paging past page 1 the cached list is shown with no request; btn is not re-enabled
-        // on this path.
+        // After paging past page 1 the cached list is shown with no request.
         if (vm.page > 1)
         {
             vm.mList.SetListItem<ItemLogSpeed, VmItemDetailsSpeed>(DataMng.Instance.ListLogSpeed);
             vm.mList.Move2End.Value = false;
+            btn.SetEnable(true);
             return;
         }
         vm.page = 1;

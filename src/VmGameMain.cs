@@ -102,6 +102,7 @@ public class VmGameMain : VmBase
             // "inactive" means below it.
             VmCenter.GetVm<VmTipsCowState>().TxtTips.Value = $"当奶牛体力<color=#FF9100>≥{MonoSingleton<DataMng>.Instance.mInfoInitParams.data.active_power}%</color>为活跃状态\n"
             + $"当奶牛体力<color=#FF9100><{MonoSingleton<DataMng>.Instance.mInfoInitParams.data.active_power}%</color>为非活跃状态";
+            BtnCowTips.SetEnable();
         };
 
         BtnLuckBox.DelOnBtn = () =>

@@ -34,7 +34,8 @@ public class VmNotify : VmBase
         BtnClose.DelOnBtn = () =>
         {
             UIKit.HidePanel<UiNotify>();
-            // Closing re-enables the caller's button instead of this one.
+            // Closing re-enables this button and the caller's.
+            BtnClose.Interactable.Value = true;
             if (BtnPre != null)
                 BtnPre.Interactable.Value = true;
         };

@@ -80,7 +80,7 @@ public class WebCenter : Singleton<WebCenter>
     {
         int client_type = 0;
         string data = string.Format("mobile={0}&password={1}&client_type={2}&phone_model={3}&sys_version={4}",
-            mobile, password, client_type, SystemInfo.deviceModel, SystemInfo.operatingSystem);
+            mobile, System.Uri.EscapeDataString(password), client_type, SystemInfo.deviceModel, SystemInfo.operatingSystem);
         InfoWechatRegister info = await Singleton<WebUtil>.Instance.RequestPost<InfoWechatRegister>("user/user_name_login", data);
         Debug.Log(info);
         if (1 == info.code)

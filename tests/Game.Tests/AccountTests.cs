@@ -80,7 +80,7 @@ namespace Game.Tests
 
                 game.Click("UiLogin.BtnLoginPhone");
                 game.Type("UiLoginPhone.InputPhone", "13800000000");
-                game.Type("UiLoginPhone.InputPassword", "111111");
+                game.Type("UiLoginPhone.InputPassword", "1&a=1+1");
                 game.Click("UiLoginPhone.BtnConfirmLogin");
                 Assert.Contains("\"密码错误，请重试\"", game.Toast());
                 Assert.Contains("[enabled]", game.Read("UiLoginPhone.BtnConfirmLogin"));
@@ -90,7 +90,7 @@ namespace Game.Tests
                 game.Until(() => game.Shown("UiGameMain"));
                 Assert.False(game.Shown("UiLoginPhone"));
                 var posts = game.Posts("user/user_name_login");
-                Assert.Equal(new[] { "111111", "123456" }, posts.Select(p => p.Form["password"]));
+                Assert.Equal(new[] { "1&a=1+1", "123456" }, posts.Select(p => p.Form["password"]));
                 Assert.Equal("13800000000", posts[1].Form["mobile"]);
             }
         }
@@ -182,6 +182,15 @@ namespace Game.Tests
                 game.Until(() => CSJ.AdSdk.Log.Contains("show reward <CSJ_REWARD_VIDEO_AD_ID>"));
                 game.Click("AdsTest.BtnCsjBanner");
                 game.Until(() => CSJ.AdSdk.Log.Contains("show banner <CSJ_BANNER_AD_ID>"));
+
+                // A GDT video that failed to load is not shown again: the next tap loads a new one.
+                Tencent.GDT.GdtAdService.LoadError = new Tencent.GDT.AdError(5004, "没有广告");
+                try { game.Click("AdsTest.BtnGdtVideo"); game.Until(() => game.Posts("ads/push").Length == 1); }
+                finally { Tencent.GDT.GdtAdService.LoadError = null; }
+                bool rewarded = false;
+                QFramework.Singleton<AdsMgr>.Instance.mGDTWv.DelOnReward = id => rewarded = true;
+                game.Click("AdsTest.BtnGdtVideo");
+                game.Until(() => rewarded);
 
                 var output = new StringWriter();
                 var stderr = Console.Error;

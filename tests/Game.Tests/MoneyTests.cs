@@ -71,6 +71,7 @@ namespace Game.Tests
                 game.GuestLogin();
                 game.Click("UiBottom.BtnBonus");
                 game.Until(() => game.Read("UiBonus.LabMine").Contains("\"我的分红额（待结算）\""));
+                Assert.Contains("[enabled]", game.Read("UiBottom.BtnBonus"));
                 // bonus_start_time $now+7200 counting down: at most 02:00:00.
                 Assert.Matches("\"(01:[0-5]\\d:[0-5]\\d|02:00:00)\"", game.Read("UiBonus.TxtBonusMine"));
                 Assert.Contains("\"2%\"", game.Read("UiBonus.TxtRate"));
@@ -142,9 +143,10 @@ namespace Game.Tests
             + "\"explain\":{\"title\":\"提现说明\",\"body\":\"\"},\"is_official_accept\":ACCEPT,\"withdraw_option\":[{\"money\":0.3,\"is_audit\":0,\"id\":1,\"withdraw_num\":1},"
             + "{\"money\":1.0,\"is_audit\":0,\"id\":2,\"withdraw_num\":0},{\"money\":5.0,\"is_audit\":1,\"id\":3,\"withdraw_num\":0},{\"money\":10.0,\"is_audit\":1,\"id\":4,\"withdraw_num\":0}]}}";
 
-        static void OpenWallet(GameRun game, int count, int auth, int accept)
+        static void OpenWallet(GameRun game, int count, int auth, int accept, bool noOptions = false)
         {
-            game.Server.Add("money/get_my_money", MyMoney.Replace("COUNT", count.ToString()).Replace("AUTH", auth.ToString()).Replace("ACCEPT", accept.ToString()), null, 1);
+            string reply = MyMoney.Replace("COUNT", count.ToString()).Replace("AUTH", auth.ToString()).Replace("ACCEPT", accept.ToString());
+            game.Server.Add("money/get_my_money", noOptions ? reply.Substring(0, reply.IndexOf('[')) + "[]}}" : reply, null, 1);
             int before = game.Posts("money/get_my_money").Length;
             game.Click("UiMine.BtnWallet");
             game.Until(() => game.Posts("money/get_my_money").Length > before && game.Read("UiWallet.TxtTips").Contains("\"提现说明\""));
@@ -158,6 +160,10 @@ namespace Game.Tests
             {
                 game.GuestLogin();
                 game.Click("UiBottom.BtnMine");
+                OpenWallet(game, 3, 1, 1, true);
+                game.Click("UiWallet.BtnWitdraw");
+                Assert.Contains("\"请稍后再试\"", game.Toast());
+                game.Click("UiNavigation.BtnBack");
                 OpenWallet(game, 0, 1, 1);
                 Assert.Contains("5.5", game.Read("UiWallet.TxtMine"));
                 Assert.Contains("[x]", game.Read("UiWallet.ListMoney[0].Tog"));

@@ -225,6 +225,12 @@ namespace Game.Tests
                 game.Click("UiNavigation.BtnBack");
                 Assert.True(game.Shown("UiWebPage.TxtUrl"));
 
+                // No notice: the activity pop-up comes at once.
+                game.Server.Add("systems/notice", @"{""code"":1,""msg"":""ok"",""data"":{""list"":[]}}", null, 1);
+                game.Start();
+                game.Until(() => game.Shown("UiInvitePop"));
+                Assert.False(game.Shown("UiAnnounce"));
+
                 game.Server.Add("index/init_params", @"{""code"":1,""msg"":""ok"",""data"":{""open_activity"":0,""_version"":""1.0.0""}}");
                 game.Start();
                 game.Until(() => game.Shown("UiAnnounce"));

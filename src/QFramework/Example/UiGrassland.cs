@@ -26,6 +26,7 @@ namespace QFramework.Example
 		[SerializeField] public CL.CUiList TaskFeedCow;
 		[SerializeField] public UiItemTaskBase ItemTaskGrass;
 		private UiGrasslandData mPrivateData = null;
+		private System.IDisposable mListRefesh;
 
 		protected override void OnInit (IUIData uiData = null)
 		{
@@ -35,9 +36,8 @@ namespace QFramework.Example
 			bindingSet.Bind(TaskDaily).For(v => v.ListVm).To(vm => vm.mListDaily.Value);
 
 			bindingSet.Build();
-			// The handler is registered every time the panel initialises, and nothing in this
-			// panel unregisters it.
-			TypeEventSystem.Register<EventUiListRefesh>(_ => 
+			// Registered once per panel and released when the panel closes.
+			mListRefesh = TypeEventSystem.Register<EventUiListRefesh>(_ => 
 			{
 				ResizeList();
 			});
@@ -68,6 +68,7 @@ namespace QFramework.Example
 
 		protected override void OnClose ()
 		{
+			mListRefesh.Dispose();
 		}
 
 		protected override void ClearUIComponents()

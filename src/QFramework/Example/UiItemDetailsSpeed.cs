@@ -40,10 +40,6 @@ namespace QFramework.Example
 			TxtCount = null;
 		}
 
-		/// <summary>
-		/// Returns "UiItemDetailsCoin" rather than this class's own name, so anything keyed on the
-		/// component name treats this item as that one.
-		/// </summary>
-		public override string ComponentName { get { return "UiItemDetailsCoin"; } }
+		public override string ComponentName { get { return "UiItemDetailsSpeed"; } }
 	}
 }

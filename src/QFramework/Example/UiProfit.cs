@@ -26,6 +26,7 @@ namespace QFramework.Example
         [SerializeField] public Text TxtSpeed;
         [SerializeField] public Button BtnSpeed;
         [SerializeField] public UiItemTaskBase ItemTask;
+        private System.IDisposable mListRefesh;
         protected override void ProcessMsg(int eventId, QMsg msg)
         {
         }
@@ -58,9 +59,9 @@ namespace QFramework.Example
             // it.
             bindingSet.Build();
             // When a list announces a refresh, the layout is rebuilt so the scroll content takes
-            // the new item heights. The handler is registered on every init and is not
-            // unregistered here.
-            TypeEventSystem.Register<EventUiListRefesh>(( _  ) =>
+            // the new item heights. The handler is registered on every init and released when
+            // the panel closes.
+            mListRefesh = TypeEventSystem.Register<EventUiListRefesh>(( _  ) =>
             {
                 ResizeList();
             });
@@ -85,6 +86,7 @@ namespace QFramework.Example
         }
         protected override void OnClose()
         {
+            mListRefesh.Dispose();
         }
         protected override void ClearUIComponents()
         {

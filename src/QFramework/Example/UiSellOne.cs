@@ -16,9 +16,9 @@ namespace QFramework.Example
 		public ItemBucket mItemBucket;
 		public VmMilk mVmMilk = VmCenter.GetVm<VmMilk>();
 		/// <summary>
-		/// Starts at -1, so the first press of BtnAdd gives 0.
+		/// Starts at 1, the least that can be sold; BtnAdd raises it from there.
 		/// </summary>
-		public int NumSell = -1;//卖了多少瓶
+		public int NumSell = 1;//卖了多少瓶
 
 		public VmBtn BtnClose = new VmBtn();
 		public VmBtn BtnAdd = new VmBtn();

@@ -55,9 +55,7 @@ namespace QFramework.Example
             };
             BtnMyFriend.DelOnBtn = () =>
             {
-                // The invite button is passed rather than BtnMyFriend, so BtnMyFriend's own
-                // enabled state is not handed on.
-                UiCenter.Instance.ShowFriendCount(BtnGoInviteFriends);
+                UiCenter.Instance.ShowFriendCount(BtnMyFriend);
             };
             BtnGoInviteFriends.DelOnBtn = () =>
             {

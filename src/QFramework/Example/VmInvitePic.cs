@@ -29,12 +29,12 @@ namespace QFramework.Example
             BtnWxSocail.DelOnBtn = () =>
             {
                 Debug.Log("BtnWxSocail");
-                MonoSingleton<GameMng>.Instance.WxShareImg(BtnWxFriend, 1, listBg[selectBgIndex].thumb);
+                MonoSingleton<GameMng>.Instance.WxShareImg(BtnWxSocail, 1, listBg[selectBgIndex].thumb);
             };
             BtnWxLocal.DelOnBtn = () =>
             {
                 Debug.Log("BtnWxLocal");
-                MonoSingleton<GameMng>.Instance.WxShareImg(BtnWxFriend, 2, listBg[selectBgIndex].thumb);
+                MonoSingleton<GameMng>.Instance.WxShareImg(BtnWxLocal, 2, listBg[selectBgIndex].thumb);
             };
         }
 

@@ -43,9 +43,10 @@ public class VmWallet : VmBase
         };
         BtnWithdraw.DelOnBtn = () =>
         {
-            // Also sets CurItem, which the log line and WithdrawCheck rely on.
+            // Also sets CurItem, which the log line and WithdrawCheck rely on; with no options it
+            // stays null and WithdrawCheck stops at MoneyIndex -1.
             MoneyIndex=CurMoneyIndex();
-            Debug.Log($"立即提现 MoneyIndex:{MoneyIndex}, MoneyId:{CurItem.MoneyId.Value}");
+            Debug.Log($"立即提现 MoneyIndex:{MoneyIndex}, MoneyId:{CurItem?.MoneyId.Value}");
             WithdrawCheck();
         };
        
