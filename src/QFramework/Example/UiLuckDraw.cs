@@ -1,254 +1,91 @@
+using CL;
+using GameFramework;
 using Loxodon.Framework.Binding;
 using Loxodon.Framework.Binding.Builder;
-using System;
-using UniRx;
+using QFramework.Example;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 namespace QFramework.Example
 {
-	public class VmLuckDraw : VmBase
-	{
-		public VmBool GoBtnEmpty = new VmBool(false);
+    //备注-UiLuckDraw幸运抽奖
+    public class UiLuckDraw : UIPanel
+    {
+        private BindingSet<UiLuckDraw, VmLuckDraw> bindingSet;
 
-		public VmVec3 mVec3 = new VmVec3();
+        public CUiList ListDraw;
+        public Text TxtNum;
+        public Text TxtTips;
+        public Button BtnClose;
+        public Button BtnAdd;
+        public Button BtnRoll;
+        public Transform Roll;
+        public GameObject GoBtnEmpty;
+        public const string Name = "UiLuckDraw";
 
-		public VmBtn BtnClose = new VmBtn();
-		public VmBtn BtnRoll = new VmBtn();
-		public VmBtn BtnAdd = new VmBtn();
-		public VmString TxtDraw = new VmString();
-		public VmString TxtInfo = new VmString();
+        protected override void OnInit(IUIData uiData = null)
+        {
+            // Input that is not UiLuckDrawData is replaced by a fresh default instead of being
+            // kept as null.
+            mData = uiData as UiLuckDrawData ?? new UiLuckDrawData();
 
-		public VmList mList = new VmList();
+            bindingSet = this.CreateBindingSet<UiLuckDraw, VmLuckDraw>(VmCenter.GetVm<VmLuckDraw>());
 
-		/// <summary>
-		/// Unused counter; the spin state lives in StepRoll.
-		/// </summary>
-		int roll = 1;
+            bindingSet.Bind(GoBtnEmpty).For(v => v.activeSelf).To(vm => vm.GoBtnEmpty.Value);
+            // The wheel is rotated by pushing the view model's Euler angles straight onto the Roll
+            // transform.
+            bindingSet.Bind(Roll).For(v => v.eulerAngles).To(vm => vm.mVec3.Value);
+            bindingSet.Bind(ListDraw).For(v => v.ListVm).To(vm => vm.mList.Value);
+            bindingSet.Bind(BtnClose).For(v => v.onClick).To(vm => vm.BtnClose.OnBtn);
+            bindingSet.Bind(BtnRoll).For(v => v.onClick).To(vm => vm.BtnRoll.OnBtn);
+            bindingSet.Bind(BtnAdd).For(v => v.onClick).To(vm => vm.BtnAdd.OnBtn);
+            bindingSet.Bind(TxtNum).For(v => v.text).To(vm => vm.TxtDraw.Value);
+            bindingSet.Bind(TxtTips).For(v => v.text).To(vm => vm.TxtInfo.Value);
+            bindingSet.Build();
+        }
 
-		public float TimeCur = 0;
-		public float TimeDiff = 0.05f;
-		public float TimeMax = 3f;
+        protected override void OnOpen(IUIData uiData = null)
+        {
+            // Opening hides the bottom menu so the wheel takes its place; OnHide reopens it, so
+            // the two calls must stay paired or the menu stays hidden.
+            UIKit.HidePanel<UiBottom>();
+        }
 
-		public float SpeedCur = 0;
-		public float SpeedMax = -15;
-		public float SpeedDiff = 0.3f;
+        protected override void OnShow()
+        {
+        }
 
-		int StepRoll = 0;
-		float OnEnd;
+        protected override void OnHide()
+        {
+            // Reopens the bottom menu on every hide, not only on close, keeping it visible
+            // whenever this panel is not.
+            UIKit.OpenPanel<UiBottom>();
+        }
 
-		IDisposable IdpRoll;
+        protected override void OnClose()
+        {
+        }
 
+        protected override void ClearUIComponents()
+        {
+            mData = null;
+        }
 
-		public VmLuckDraw()
-		{
-			BtnClose.DelOnBtn = () =>
-			{
-				BlackBg.Pop();
-				BtnClose.SetEnable(true);
-			};
+        public UiLuckDrawData Data => mData;
+        private UiLuckDrawData mPrivateData;
 
-			// The ticket is deducted locally before the request. The object is assigned back to
-			// itself so the MyDataLuckDraw setter runs on the change.
-			BtnRoll.DelOnBtn = () =>
-			{
-				if (MonoSingleton<DataMng>.Instance.MyDataLuckDraw.lottery_number > 0)
-				{
-					MonoSingleton<DataMng>.Instance.MyDataLuckDraw.lottery_number--;
-					MonoSingleton<DataMng>.Instance.MyDataLuckDraw = MonoSingleton<DataMng>.Instance.MyDataLuckDraw;
-					WebCenter.ReqLuckDrawResult(BtnRoll);
-				}
-				else
-				{
-					Singleton<UiCenter>.Instance.ShowToast("转盘券数量不足");
-				}
-			};
-
-			BtnAdd.DelOnBtn = () =>
-			{
-				if (MonoSingleton<DataMng>.Instance.MyDataLuckDraw.videos_number > 0)
-				{
-					Singleton<UiCenter>.Instance.ShowDlgAddNumLuckDraw(MonoSingleton<DataMng>.Instance.MyDataLuckDraw);
-					BtnAdd.SetEnable(true);
-				}
-				else
-				{
-					Singleton<UiCenter>.Instance.ShowToast("今日次数已用完");
-				}
-			};
-		}
-
-		/// <summary>
-		/// Spins the wheel to the won prize. It spins fast, settles, pauses, then shows the result
-		/// once.
-		/// </summary>
-		public void SetResultID(DataLuckDrawResult data)
-		{
-			GoBtnEmpty.Value = true;
-
-			int _prizeID = data.result.id;
-
-			OnEnd = 180f;
-
-			// Eight slots 45 degrees apart. A 1-based index of 1 gives 0 and 8 gives 315; any
-			// index outside 1..8 keeps the 180 set above.
-			int i = MonoSingleton<DataMng>.Instance.MyDataLuckDraw.GetListIndexByID(_prizeID) + 1;
-
-			Debug.LogError(i);
-
-			switch (i)
-			{
-					case 1:
-
-						OnEnd = 0;
-
-						break;
-
-					case 2:
-
-						OnEnd = 45;
-
-						break;
-
-					case 3:
-
-						OnEnd = 90;
-
-						break;
-
-					case 4:
-
-						OnEnd = 135;
-
-						break;
-
-					case 5:
-
-						OnEnd = 180;
-
-						break;
-
-					case 6:
-
-						OnEnd = 225;
-
-						break;
-
-					case 7:
-
-						OnEnd = 270;
-
-						break;
-
-					case 8:
-
-						OnEnd = 315;
-
-						break;
-			}
-
-			// Resetting these restarts the spin. The interval is subscribed only once and keeps
-			// running between draws.
-			TimeCur = TimeMax;
-			StepRoll = 0;
-
-			if (IdpRoll.IsNull())
-			{
-				IdpRoll = Observable.Interval(TimeSpan.FromSeconds(TimeDiff)).Subscribe(_ =>
-				{
-					float dvalue;
-
-					// Fast phase: 3 s at 0.05 s per tick is 60 ticks of -15 degrees, so -900
-					// degrees in all.
-					if (TimeCur > 0)
-					{
-						TimeCur -= TimeDiff;
-
-						Vector3 _vec3 = mVec3.Value;
-						_vec3.z += SpeedMax;
-						mVec3.Value = _vec3;
-					}
-					else if (StepRoll == 0)
-					{
-						StepRoll = 1;
-						Vector3 _vec3 = mVec3.Value;
-						// The C# remainder keeps the sign, so z ends up in (-360, 0].
-						_vec3.z = _vec3.z % 360;
-						mVec3.Value = _vec3;
-
-						// Two extra full turns before the stop. For slot 3, 90 becomes -630.
-						OnEnd -= 360 * 2;
-						SpeedCur = SpeedMax;
-
-						Debug.LogError(mVec3.Value.z + "==" + OnEnd);
-					}
-					else if ((dvalue = (mVec3.Value.z - OnEnd)) > 0)
-					{
-						if (dvalue > 360)
-						{
-							SpeedCur += 0.1f;
-						}
-						else if (dvalue > 180)
-						{
-							SpeedCur += 0.2f;
-						}
-						else if (dvalue > 90)
-						{
-							SpeedCur += 0.4f;
-						}
-						else if (dvalue > 45)
-						{
-							SpeedCur += 0.8f;
-						}
-
-						if (SpeedCur > -1)
-						{
-							SpeedCur = -1;
-						}
-
-						Vector3 _vec3 = mVec3.Value;
-						_vec3.z += SpeedCur;
-						mVec3.Value = _vec3;
-					}
-					else
-					{
-						if (1 == StepRoll)
-						{
-							Vector3 _vec3 = mVec3.Value;
-							// Snaps exactly onto the target to remove any overshoot from the last
-							// step.
-							_vec3.z = OnEnd;
-							mVec3.Value = _vec3;
-
-							StepRoll = 2;
-						}
-						else if (2 == StepRoll)
-						{
-							StepRoll++;
-						}
-						else if (15 > StepRoll)
-						{
-							StepRoll++;
-						}
-
-						// StepRoll counts from 2 up to 15, about 13 ticks (about 0.65 s) of pause.
-						// It then moves to 16, so the result dialog opens only once and later
-						// ticks do nothing.
-						if (15 == StepRoll)
-						{
-							StepRoll++;
-							GoBtnEmpty.Value = false;
-
-							Singleton<UiCenter>.Instance.ShowDlgResultLuckDraw(MonoSingleton<DataMng>.Instance.MyDataLuckDrawResult);
-						}
-					}
-				});
-			}
-		}
-	}
-
-	public class UiLuckDrawData : UIPanelData
-	{
-	}
+        UiLuckDrawData mData
+        {
+            // Lazily creates a default on first read, so Data never returns null even after
+            // ClearUIComponents sets it to null.
+            get => mPrivateData ?? (mPrivateData = new UiLuckDrawData());
+            set
+            {
+                // Both the base field and the typed field are written so they always hold the same
+                // object.
+                mUIData = value;
+                mPrivateData = value;
+            }
+        }
+    }
 }
