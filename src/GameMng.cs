@@ -47,8 +47,7 @@ public class GameMng : MonoSingleton<GameMng>
     /// </summary>
     public async Task LoadInitParams()
     {
-        var info = await WebUtil.Instance.RequestPost<InfoInitParams>("index/init_params", "");
-        DataMng.Instance.mInfoInitParams = info;
+        DataMng.Instance.mInfoInitParams = await WebUtil.Instance.RequestPost<InfoInitParams>("index/init_params", "");
     }
 
     private void ChangeProcedure(Type type)

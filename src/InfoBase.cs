@@ -244,7 +244,7 @@ public class ItemDairy
             // Rounds to the nearest whole step: MilkProductSec 150 and speed 100 give (150+50)/100
             // = 2, shown as "体力2%". Integer division happens in power_consume_speed / 2 before the
             // float cast.
-            var percent = (float)(MilkProductSec + power_consume_speed / 2) / (float)power_consume_speed;
+            var percent = (float)(MilkProductSec + power_consume_speed / 2) / power_consume_speed;
             return $"体力{(int)percent}%";
         }
     }
@@ -278,7 +278,7 @@ public class DataCoinProduct
             pass_coin -= finish_coin;
         }
         // finish_coin must be non-zero, otherwise the percentage is infinity or NaN.
-        double percent = (double)pass_coin / (double)finish_coin;
+        double percent = (double)pass_coin / finish_coin;
         VmCenter.GetVm<VmProfit>().TxtProgress.Value = string.Format("采集中：{0:f2}%", 100.0 * percent);
         VmCenter.GetVm<VmCoinCircle>().mPercent.Value = percent;
     }

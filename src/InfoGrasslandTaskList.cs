@@ -79,7 +79,7 @@ public class DataItem : ItemBase
     /// </summary>
     public float ImgPrecent()
     {
-        return (float)use_num / (float)task_num;
+        return (float)use_num / task_num;
     }
 
     public int BtnState()

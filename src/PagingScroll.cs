@@ -159,8 +159,7 @@ public class PagingScroll : MonoBehaviour, IBeginDragHandler, IEndDragHandler
             }
             else
             {
-                Vector2 currentPosition = initialPosition + (destPosition - initialPosition) * animationCurve.Evaluate(Time.time);
-                mScrollRect.content.anchoredPosition = currentPosition;
+                mScrollRect.content.anchoredPosition = initialPosition + (destPosition - initialPosition) * animationCurve.Evaluate(Time.time);
 
                 // Scaling runs only when both indexes are valid toggles. Before the first snap
                 // oldPageindex is -1, so the scaling is skipped.

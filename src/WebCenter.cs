@@ -340,7 +340,7 @@ public class WebCenter : Singleton<WebCenter>
 
     public static async void ReqIndexSuperFeedTips()
     {
-        InfoSuperFeed info = await Singleton<WebUtil>.Instance.RequestPost<InfoSuperFeed>("index/super_feed_tips", "");
+        await Singleton<WebUtil>.Instance.RequestPost<InfoSuperFeed>("index/super_feed_tips", "");
     }
 
     public static async void ReqBonusInviteFriend(int type = 0, bool add = false, bool open = false)

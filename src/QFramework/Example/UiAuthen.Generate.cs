@@ -57,7 +57,7 @@ namespace QFramework.Example
 			// keystroke.
 			bsAuth.Bind( InputName).For(v => v.text, v => v.onEndEdit).To(vm => vm.TxtRealName.Value);
 			bsAuth.Bind( BtnApply).For(v => v.interactable).To(vm => vm.BtnApply.Interactable.Value);
-			bsAuth.Bind( BtnApply).For( v => v.onClick).To( vm => (Action)vm.BtnApply.OnBtn);
+			bsAuth.Bind( BtnApply).For( v => v.onClick).To( vm => vm.BtnApply.OnBtn);
 			bsAuth.Build();
 		}
 		

@@ -68,11 +68,9 @@ namespace QFramework.Example
 			// names differ here.
 			bindingSet.Bind( TxtRate).For(v => v.text).To(vm => vm.TxtTodayRate.Value);
 			bindingSet.Bind( LabMine).For(v => v.text).To(vm => vm.TxtLabMyBonus.Value);
-			// The click events are cast to Action so the binding calls the button wrapper's OnBtn
-			// handler.
-			bindingSet.Bind( BtnRulesDetails).For( v => v.onClick).To( vm => (Action)vm.BtnRulesDetails.OnBtn);
-			bindingSet.Bind( BtnMyFriend).For( v => v.onClick).To( vm => (Action)vm.BtnMyFriend.OnBtn);
-			bindingSet.Bind( BtnGoInviteFriends).For( v => v.onClick).To( vm => (Action)vm.BtnGoInviteFriends.OnBtn);
+			bindingSet.Bind( BtnRulesDetails).For( v => v.onClick).To( vm => vm.BtnRulesDetails.OnBtn);
+			bindingSet.Bind( BtnMyFriend).For( v => v.onClick).To( vm => vm.BtnMyFriend.OnBtn);
+			bindingSet.Bind( BtnGoInviteFriends).For( v => v.onClick).To( vm => vm.BtnGoInviteFriends.OnBtn);
 			// One-way binding; moving the slider by hand is not written back to mPrecent.
 			bindingSet.Bind( Slider).For(v => v.value).To(vm => vm.mPrecent.Value);
 			bindingSet.Bind( TxtLeft).For(v => v.text).To(vm => vm.TxtLeft.Value);

@@ -2,7 +2,6 @@ using Loxodon.Framework.Binding;
 using QFramework;
 using UnityEngine;
 using UnityEngine.UI;
-using Loxodon.Framework.Binding;
 using Loxodon.Framework.Binding.Builder;
 
 namespace QFramework.Example

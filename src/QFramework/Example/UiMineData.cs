@@ -4,10 +4,7 @@ using UnityEngine;
 using CL;
 using Loxodon.Framework.Binding.Builder;
 using Loxodon.Framework.Binding;
-using Loxodon.Framework.Binding;
-using Loxodon.Framework.Binding.Builder;
 using UnityEngine.UI;
-using UnityEngine;
 using TMPro;
 
 namespace QFramework.Example
