@@ -13,7 +13,7 @@ public class InfoTributeIndex : InfoBase
     /// Inserts the new page before the last existing entry, so that entry stays last. An empty list
     /// takes the page at 0.
     /// </summary>
-    public void AddMsg(List<ItemTributeFiend> list)
+    public void AddMsg(List<ItemTributeFriend> list)
     {
         this.data.list_friends.InsertRange(Math.Max(this.data.list_friends.Count - 1, 0), list);
     }
@@ -33,11 +33,11 @@ public class DataTributeIndex
     /// Stays -1 until a response sets a level.
     /// </summary>
     public int user_level = -1;
-    public List<ItemTributeFiend> list_friends = new List<ItemTributeFiend>();
+    public List<ItemTributeFriend> list_friends = new List<ItemTributeFriend>();
 }
 
 [Serializable]
-public class ItemTributeFiend : ItemBase
+public class ItemTributeFriend : ItemBase
 {
     public string head_img;
     public string user_nickname;

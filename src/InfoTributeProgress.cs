@@ -16,11 +16,11 @@ public class DataTributeProgress
     public long total; //贡献牛奶总数大于0表示贡献正在进行中
     public int tribute_speed; //贡献牛奶速度
     public int max_capacity; //最大贡献牛奶数量
-    public List<ItemributeProgress> progress;
+    public List<ItemTributeProgress> progress;
 }
 
 [Serializable]
-public class ItemributeProgress:ItemBase
+public class ItemTributeProgress:ItemBase
 {
     public long start_time;
     public long end_time;

@@ -444,7 +444,7 @@ public class UiCenter : Singleton<UiCenter>
                 if (!MyInfo.NeedUpdate)
                 {
                     vm.GoNoData.Value = MyInfo.data.list_friends.Count <= 0;
-                    vm.mListTribute.SetListItem<ItemTributeFiend, VmItemFriendTribute>(MyInfo.data.list_friends);
+                    vm.mListTribute.SetListItem<ItemTributeFriend, VmItemFriendTribute>(MyInfo.data.list_friends);
                     vm.mListTribute.Move2End.Value = false;
                     return;
                 }
@@ -459,7 +459,7 @@ public class UiCenter : Singleton<UiCenter>
             vm.GoNoData.Value = rData.data.list_friends.Count <= 0;
             vm.MaxPage = rData.data.total_page;
             MyInfo.data.list_friends.AddRange(rData.data.list_friends);
-            vm.mListTribute.SetListItem<ItemTributeFiend, VmItemFriendTribute>(MyInfo.data.list_friends);
+            vm.mListTribute.SetListItem<ItemTributeFriend, VmItemFriendTribute>(MyInfo.data.list_friends);
             if (step < 2)
                 vm.mListTribute.Move2End.Value = false;
         }
@@ -501,7 +501,7 @@ public class UiCenter : Singleton<UiCenter>
         await WebCenter.AsyncRank();
         var vm = VmCenter.GetVm<VmRank>();
         vm.type = type;
-        vm.UpateVm(DataMng.Instance.mInfoRank);
+        vm.UpdateVm(DataMng.Instance.mInfoRank);
     }
 
     /// <summary>

@@ -15,11 +15,11 @@ public class VmAuthen : VmBase
     public VmBtn BtnApply = new VmBtn();
     public VmAuthen()
     {
-        // Stores the name before calling Widthdraw, so the withdrawal step sees the confirmed real
+        // Stores the name before calling Withdraw, so the withdrawal step sees the confirmed real
         // name; the page is popped afterwards.
         BtnApply.DelOnBtn = () => {
             MonoSingleton<ModelUser>.Instance.UserRealname = TxtRealName.Value;
-            VmCenter.GetVm<VmWallet>().Widthdraw(BtnApply);
+            VmCenter.GetVm<VmWallet>().Withdraw(BtnApply);
             Navigation.Pop();
         };
     }

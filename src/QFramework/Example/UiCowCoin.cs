@@ -50,7 +50,7 @@ namespace QFramework.Example {
             mData = uiData as UiCowCoinData ?? new UiCowCoinData();
             // Bindings are made once in OnInit, not in OnOpen, so reopening the panel does not
             // bind the buttons twice.
-            UiBinging();
+            UiBinding();
         }
 
         protected override void OnOpen(IUIData uiData = null) {
@@ -67,7 +67,7 @@ namespace QFramework.Example {
         protected override void OnClose() {
         }
 
-        void UiBinging() {
+        void UiBinding() {
             // Shares the VmCowCoin instance held by VmCenter with any other view bound to it.
             bsCoin = this.CreateBindingSet<UiCowCoin, VmCowCoin>(VmCenter.GetVm<VmCowCoin>());
             //绑定button事件

@@ -45,7 +45,7 @@ namespace QFramework.Example
         /// Picks the list from type: 0 gives the milk ranking and 1 the amount ranking. Any other
         /// value leaves the list unchanged.
         /// </summary>
-        public void UpateVm(InfoRank info)
+        public void UpdateVm(InfoRank info)
         {
 
             switch (type)

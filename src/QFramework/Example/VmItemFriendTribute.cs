@@ -18,8 +18,8 @@ namespace QFramework.Example
         public override void SetItem(ItemBase val)
         {
             base.SetItem(val);
-            // A non-ItemTributeFiend argument gives null here and throws on the next line.
-            var item = val as ItemTributeFiend;
+            // A non-ItemTributeFriend argument gives null here and throws on the next line.
+            var item = val as ItemTributeFriend;
             TxtName.Value = item.user_nickname;
             TributeCount.Value = "累计进贡量"+item.milk+"L";
             SpriteIcon.Value = item.head_img;

@@ -164,7 +164,7 @@ public class VmWallet : VmBase
         {
             UIKit.OpenPanel<UiNotify>();
             VmCenter.GetVm<VmNotify>().UpdateVm("提示", $"确认提现{CurItem.Money.Value}元", "确认提现", "",false,
-                () => { Widthdraw(BtnWithdraw); }, BtnWithdraw);
+                () => { Withdraw(BtnWithdraw); }, BtnWithdraw);
         }
         
         
@@ -172,7 +172,7 @@ public class VmWallet : VmBase
     /// <summary>
     /// Options with MoneyAudit 0 withdraw directly; any other value submits an application instead.
     /// </summary>
-    public void Widthdraw(global::VmBtn btn)
+    public void Withdraw(global::VmBtn btn)
     {
         if (CurItem.MoneyAudit.Value == 0)
         {
