@@ -80,7 +80,7 @@ namespace QFramework.Example
             bindingSet.Bind(Bar.transform.parent.gameObject).For(v => v.activeSelf).To(vm => vm.ShowBar.Value);
             // The percent text uses the same flag as the bar and is always visible or hidden along
             // with it.
-            bindingSet.Bind(TxtPrecent.gameObject).For(v => v.activeSelf).To(vm => vm.ShowBar.Value);;
+            bindingSet.Bind(TxtPrecent.gameObject).For(v => v.activeSelf).To(vm => vm.ShowBar.Value);
             bindingSet.Build();
         }
     }
